@@ -1,6 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
-using VELTEVIKNetUtilities;
+using SISNetUtilities;
 
 namespace PxeServices.Insurance.Policy.XSet
 {

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 
 using PxeServices;
 using PxeServices.Insurance.Policy.XSet;
-using PxeServices.DataContracts;
 
 using SISNetUtilities;
 

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 
 using PxeServices;
 using PxeServices.Insurance.Policy.XSet;
-using PxeServices.DataContracts;
 
 using SISNetUtilities;
 

@@ -1,7 +1,7 @@
 namespace PxeServices.Insurance.Policy.XSet
 {
     using System.Data.SqlClient;
-    using VELTEVIKNetUtilities;
+    using SISNetUtilities;
 
     /// <summary>
     /// Loads the vehicle supplement rows for one exchange set header. It follows the same pattern

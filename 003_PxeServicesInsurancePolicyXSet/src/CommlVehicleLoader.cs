@@ -1,7 +1,7 @@
 namespace PxeServices.Insurance.Policy.XSet
 {
     using System.Data.SqlClient;
-    using VELTEVIKNetUtilities;
+    using SISNetUtilities;
 
     /// <summary>
     /// Loads every commercial vehicle row stored for one exchange set header. Each call runs one

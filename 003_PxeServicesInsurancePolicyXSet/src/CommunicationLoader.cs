@@ -1,7 +1,7 @@
 namespace PxeServices.Insurance.Policy.XSet
 {
     using System.Data.SqlClient;
-    using VELTEVIKNetUtilities;
+    using SISNetUtilities;
 
     /// <summary>
     /// Loads the contact channel rows for one exchange set header into a new table, which is empty

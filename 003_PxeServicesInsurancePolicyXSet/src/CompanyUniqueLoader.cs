@@ -1,7 +1,7 @@
 namespace PxeServices.Insurance.Policy.XSet
 {
     using System.Data.SqlClient;
-    using VELTEVIKNetUtilities;
+    using SISNetUtilities;
 
     /// <summary>
     /// Loads the company-specific rows for one exchange set header; GroupName and RawData are

@@ -1,7 +1,7 @@
 namespace PxeServices.Insurance.Policy.XSet
 {
     using PxeServices;
-    using VELTEVIKNetUtilities;
+    using SISNetUtilities;
     using System.Data;
     using System.Data.SqlClient;
 

@@ -1,4 +1,4 @@
-using VELTEVIKNetUtilities;
+using SISNetUtilities;
 using System.Data;
 using System.Data.SqlClient;
 

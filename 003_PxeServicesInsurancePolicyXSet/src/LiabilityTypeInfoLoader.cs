@@ -1,5 +1,5 @@
 using System;
-using VELTEVIKNetUtilities;
+using SISNetUtilities;
 using System.Data;
 using System.Data.SqlClient;
 

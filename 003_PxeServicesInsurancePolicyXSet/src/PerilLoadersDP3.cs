@@ -1,11 +1,8 @@
 using PxeServices;
 using PxeServices.Insurance.Policy;
-using PxeServicesLib;
 using System.Data;
 using System.Data.SqlClient;
-using GARVANEX.SIS.XSET.Data;
 using SISNetUtilities;
-using PhysicalProperty;
 
 namespace PxeServices.Insurance.Policy.XSet
 {

@@ -1,6 +1,5 @@
 using System.Data;
 using System.Data.SqlClient;
-using PxeServicesLib;
 using SISNetUtilities;
 
 namespace PxeServices.Insurance.Policy.XSet

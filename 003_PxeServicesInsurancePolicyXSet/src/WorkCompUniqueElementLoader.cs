@@ -1,6 +1,5 @@
 using System.Data;
 using System.Data.SqlClient;
-using PxeServicesLib.DtoContracts;
 using SISNetUtilities;
 
 namespace PxeServices.Insurance.Policy.XSet

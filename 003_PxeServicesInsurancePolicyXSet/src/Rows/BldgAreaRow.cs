@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PxeServices.Insurance.Policy.XSet
+{
+  [DataContract]
+  public class BldgAreaRow
+  {
+    [DataMember] public int XSetID { get; set; }
+    [DataMember] public int ParentXSETID { get; set; }
+    [DataMember] public int? LinkInd { get; set; }
+    [DataMember] public string BldgType { get; set; }
+    [DataMember] public int? Area { get; set; }
+    [DataMember] public decimal? Cost { get; set; }
+  }
+}

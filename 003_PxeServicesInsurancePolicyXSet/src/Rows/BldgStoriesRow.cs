@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PxeServices.Insurance.Policy.XSet
+{
+  [DataContract]
+  public class BldgStoriesRow
+  {
+    [DataMember] public int XSetID { get; set; }
+    [DataMember] public int? ParentXSETID { get; set; }
+    [DataMember] public int? LinkInd { get; set; }
+    [DataMember] public int? StoryNo { get; set; }
+    [DataMember] public decimal? StoryPct { get; set; }
+  }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PxeServices.Insurance.Policy.XSet
+{
+  [DataContract]
+  public class CarrierRow
+  {
+    [DataMember] public int XSetID { get; set; }
+    [DataMember] public int? RefXSETID { get; set; }
+    [DataMember] public int? LinkInd { get; set; }
+    [DataMember] public string CarrierId { get; set; }
+    [DataMember] public string NAICCd { get; set; }
+  }
+}

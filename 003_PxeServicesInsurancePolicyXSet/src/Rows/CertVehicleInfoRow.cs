@@ -1,0 +1,20 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PxeServices.Insurance.Policy.XSet
+{
+  [DataContract]
+  public class CertVehicleInfoRow
+  {
+    [DataMember] public int XSetID { get; set; }
+    [DataMember] public int? RefXSETID { get; set; }
+    [DataMember] public int? LinkInd { get; set; }
+    [DataMember] public int? CompanyVehNo { get; set; }
+    [DataMember] public int? AgencyVehNo { get; set; }
+    [DataMember] public string Make { get; set; }
+    [DataMember] public string Model { get; set; }
+    [DataMember] public int? ModelYr { get; set; }
+    [DataMember] public string VehBodyTcd { get; set; }
+    [DataMember] public string VIN { get; set; }
+  }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PxeServices.Insurance.Policy.XSet
+{
+  [DataContract]
+  public class CoveredAutoRow
+  {
+    [DataMember] public int XSetID { get; set; }
+    [DataMember] public int? ParentXSetID { get; set; }
+    [DataMember] public int? LinkInd { get; set; }
+    [DataMember] public DateTime? EffDt { get; set; }
+  }
+}

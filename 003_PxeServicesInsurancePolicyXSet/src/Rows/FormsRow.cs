@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PxeServices.Insurance.Policy.XSet
+{
+  [DataContract]
+  public class FormsRow
+  {
+    [DataMember] public int XSetID { get; set; }
+    [DataMember] public int? RefXSETID { get; set; }
+    [DataMember] public int? LinkInd { get; set; }
+    [DataMember] public int? PkgRefXSETID { get; set; }
+  }
+}

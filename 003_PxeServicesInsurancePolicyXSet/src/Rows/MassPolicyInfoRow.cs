@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PxeServices.Insurance.Policy.XSet
+{
+  [DataContract]
+  public class MassPolicyInfoRow
+  {
+    [DataMember] public int XSetID { get; set; }
+    [DataMember] public int? ParentXSetId { get; set; }
+    [DataMember] public int? LinkInd { get; set; }
+    [DataMember] public string CDaysPerMonth { get; set; }
+    [DataMember] public string DistOWtoWork { get; set; }
+  }
+}
