@@ -1,3 +1,8 @@
 -- An agency's database: its people and companies.
 CREATE TABLE Profile (ProfileID serial PRIMARY KEY, EntityID int, LogonUID varchar(20), FName varchar, MName varchar, LName varchar,
   SortName varchar, ActiveInd smallint DEFAULT 1, DeleteFlag smallint DEFAULT 0);
+CREATE TABLE Employee (EmployeeID serial PRIMARY KEY, ProfileID int NOT NULL, Password varchar, HideInd smallint DEFAULT 0);
+
+-- The stored password hash of the employee whose logon this is.
+CREATE FUNCTION sSYS_Login(UID varchar) RETURNS TABLE (EmployeeID int, Password varchar) LANGUAGE sql AS $$
+  SELECT E.EmployeeID, E.Password FROM Employee E INNER JOIN Profile P ON P.ProfileID = E.ProfileID WHERE P.LogonUID = UID $$;

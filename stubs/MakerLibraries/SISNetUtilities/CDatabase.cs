@@ -20,7 +20,7 @@ namespace SISNetUtilities
 
     public CDatabase(string server, string schema)
     {
-      connectionString = new NpgsqlConnectionStringBuilder(server) { SearchPath = schema.ToLowerInvariant() + ",public" }.ConnectionString;
+      connectionString = new NpgsqlConnectionStringBuilder(server) { SearchPath = schema.ToLowerInvariant() + ",public", Enlist = false }.ConnectionString;
     }
 
     public IDataReader ExecuteReader(SqlCommand cmd) => new CompatReader(Run(cmd));

@@ -50,7 +50,7 @@ namespace PxeServices.Security {
                 command.Parameters.AddWithValue("@UID", user.UserName);
 
 
-                using (SqlDataReader reader = agency.DatabaseProxy.ExecuteReader(command))
+                using (System.Data.IDataReader reader = agency.DatabaseProxy.ExecuteReader(command))
                 {
                     while (reader.Read())
                     {

@@ -22,6 +22,8 @@ namespace PxeServices.Wcf
     /// </summary>
     public class PxeMessageProperties
     {
+        public const string Name = "PxeMessageProperties";
+
         private Stopwatch stopwatch;
 
         private CAgency agency;
@@ -104,7 +106,7 @@ namespace PxeServices.Wcf
                 if (
                     claimSet.ContainsClaim(
                         new Claim(
-                            "http://partner.example/InvalidUserNameClaim", true,
+                            "http://TorveRio.com/InvalidUserNameClaim", true,
                             Rights.PossessProperty)))
                 {
                     AuthenticationFailed = true;

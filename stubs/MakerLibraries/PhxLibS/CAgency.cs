@@ -1,0 +1,34 @@
+// Stand-in for the maker's PhxLibS.CAgency: an agency as its PHXSYS record describes it, with its own database (a
+// schema of the server in CServerSettings), the system database and its licence.
+using SISNetUtilities;
+
+namespace PhxLibS
+{
+  public class CAgency
+  {
+    public CAgency(int id, string databaseName, string fileStore, CLicense license)
+    {
+      ID = id;
+      FileStore = fileStore;
+      License = license;
+      DatabaseProxy = CDBSecure.GetSecuredDatabase(CServerSettings.DatabaseServer, databaseName);
+      SysDatabaseProxy = CDBSecure.GetSecuredDatabase(CServerSettings.DatabaseServer, "PHXSYS");
+    }
+
+    public int ID { get; }
+
+    public string FileStore { get; }
+
+    public CLicense License { get; }
+
+    public CDatabase DatabaseProxy { get; }
+
+    public CDatabase SysDatabaseProxy { get; }
+  }
+
+  /// <summary>The agency's licence.</summary>
+  public class CLicense
+  {
+    public string AgencyID { get; set; }
+  }
+}

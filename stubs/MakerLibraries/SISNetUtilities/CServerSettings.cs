@@ -1,0 +1,13 @@
+// Stand-in for the maker's SISNetUtilities.CServerSettings: the server's settings, from the appSettings of the start
+// program's config file (DatabaseServer: the PostgreSQL connection string; ServerFolder: the server's folder).
+using System.Configuration;
+
+namespace SISNetUtilities
+{
+  public static class CServerSettings
+  {
+    public static string DatabaseServer { get; set; } = ConfigurationManager.AppSettings["DatabaseServer"];
+
+    public static string ServerFolder { get; set; } = ConfigurationManager.AppSettings["ServerFolder"];
+  }
+}
