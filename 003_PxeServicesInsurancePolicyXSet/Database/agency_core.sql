@@ -6,3 +6,11 @@ CREATE TABLE Employee (EmployeeID serial PRIMARY KEY, ProfileID int NOT NULL, Pa
 -- The stored password hash of the employee whose logon this is.
 CREATE FUNCTION sSYS_Login(UID varchar) RETURNS TABLE (EmployeeID int, Password varchar) LANGUAGE sql AS $$
   SELECT E.EmployeeID, E.Password FROM Employee E INNER JOIN Profile P ON P.ProfileID = E.ProfileID WHERE P.LogonUID = UID $$;
+
+-- The agency's documents: each is a file of the agency's file store, kept by an owner (ObjectTypeID, OwnerID: a
+-- profile, a policy ...), in a group and a category.
+CREATE TABLE TFGroup (TFGroupID serial PRIMARY KEY, GroupName varchar);
+CREATE TABLE TFDocument (TFDocumentID serial PRIMARY KEY, EntityID int, ObjectTypeID int, OwnerID int, DocType varchar(1), RefID int,
+  TFFolderID int, TFGroupID int, TFCategoryID int, TFileIndex int, FileName varchar, DocDesc varchar, Ext varchar, VersionRefID int,
+  HideInd smallint DEFAULT 0, LockedByEmployeeID int, AddedTs timestamp DEFAULT localtimestamp, AddedBy int, UpdatedTs timestamp,
+  UpdatedBy int, LastPrintedDt timestamp);
