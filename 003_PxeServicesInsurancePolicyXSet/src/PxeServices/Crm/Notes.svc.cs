@@ -1057,7 +1057,7 @@ namespace PxeServices.Crm
             }
             else if (note.RecurrenceType.ToLower() == "yearly")
             {
-                recurrenceDesc += "On the " + note.RecurrenceYearlyDays + " " + note.RecurrenceYearlyInterval + " of " + note.RecurrenceMonthlyEvery;
+                recurrenceDesc += "On the " + note.RecurrenceYearlyDays + " " + note.RecurrenceYearlyInterval + " of " + note.RecurrenceYearlyMonth;
             }
             else
             {
