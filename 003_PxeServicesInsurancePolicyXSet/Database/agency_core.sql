@@ -14,3 +14,13 @@ CREATE TABLE TFDocument (TFDocumentID serial PRIMARY KEY, EntityID int, ObjectTy
   TFFolderID int, TFGroupID int, TFCategoryID int, TFileIndex int, FileName varchar, DocDesc varchar, Ext varchar, VersionRefID int,
   HideInd smallint DEFAULT 0, LockedByEmployeeID int, AddedTs timestamp DEFAULT localtimestamp, AddedBy int, UpdatedTs timestamp,
   UpdatedBy int, LastPrintedDt timestamp);
+
+-- The agency's entities (its offices or companies, each named by its profile), and the kinds and states of profiles.
+CREATE TABLE Entity (EntityID smallint PRIMARY KEY, ProfileID int NOT NULL);
+CREATE TABLE ProfileClass (ProfileClassID int PRIMARY KEY, ClassType varchar NOT NULL, ClassName varchar NOT NULL);
+CREATE TABLE ProfileType (ProfileTypeID smallint PRIMARY KEY, Description varchar NOT NULL, ProfileClassID int NOT NULL);
+CREATE TABLE ProfileStatus (ProfileStatusID smallint PRIMARY KEY, Description varchar NOT NULL);
+
+-- A person's full name from its parts, leaving out the empty ones.
+CREATE OR REPLACE FUNCTION fSYS_FullName(FName varchar, MName varchar, LName varchar) RETURNS varchar LANGUAGE sql AS $$
+  SELECT concat_ws(' ', NULLIF(trim(FName), ''), NULLIF(trim(MName), ''), NULLIF(trim(LName), ''))::varchar $$;

@@ -1,5 +1,6 @@
 // Stand-in for the maker's PhxLibS.CAgency: an agency as its PHXSYS record describes it, with its own database (a
-// schema of the server in CServerSettings), the system database and its licence.
+// schema of the server in CServerSettings), the system database, its licence and its file store.
+using System.IO;
 using SISNetUtilities;
 
 namespace PhxLibS
@@ -24,6 +25,14 @@ namespace PhxLibS
     public CDatabase DatabaseProxy { get; }
 
     public CDatabase SysDatabaseProxy { get; }
+
+    /// <summary>
+    /// The full path of a folder or file given relative to the agency's file store, in Windows form ("Templates\001\").
+    /// </summary>
+    public string ResolvePath(string relative)
+    {
+      return Path.Combine(FileStore, relative.Replace('\\', Path.DirectorySeparatorChar));
+    }
   }
 
   /// <summary>The agency's licence.</summary>
