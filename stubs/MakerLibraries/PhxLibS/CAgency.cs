@@ -1,5 +1,6 @@
 // Stand-in for the maker's PhxLibS.CAgency: an agency as its PHXSYS record describes it, with its own database (a
 // schema of the server in CServerSettings), the system database and its licence.
+using System.IO;
 using SISNetUtilities;
 
 namespace PhxLibS
@@ -24,6 +25,12 @@ namespace PhxLibS
     public CDatabase DatabaseProxy { get; }
 
     public CDatabase SysDatabaseProxy { get; }
+
+    /// <summary>The agency's documents.</summary>
+    public CTFileSystem TFileSystem => new CTFileSystem(this);
+
+    /// <summary>The path of a folder or file of the agency's file store.</summary>
+    public string ResolvePath(string relative) => Path.Combine(FileStore, relative);
   }
 
   /// <summary>The agency's licence.</summary>

@@ -108,10 +108,10 @@ namespace PxeServices.Documents
             SqlCommand activeXML = new SqlCommand("SELECT ISNULL(XML, '') AS XML FROM GenericXML WHERE XSetHeaderID = @XSetHeaderID");
             activeXML.Parameters.AddWithValue("@XSetHeaderID", XSetID);
             string certXml = string.Empty;
-            using (SqlDataReader recData = PxeContext.Agency.DatabaseProxy.ExecuteReader(activeXML))
+            using (IDataReader recData = PxeContext.Agency.DatabaseProxy.ExecuteReader(activeXML))
             {
                 recData.Read();
-                if (recData.HasRows)
+                if (((System.Data.Common.DbDataReader)recData).HasRows)
                 {
                     certXml = recData.GetString(recData.GetOrdinal("XML"));
                 }
@@ -139,7 +139,7 @@ namespace PxeServices.Documents
                 cmd.Parameters.AddWithValue("@ContextLevel", level);
                 cmd.Parameters.AddWithValue("@ContextKey", contextKey);
                 cmd.Parameters.AddWithValue("@Path", path);
-                using (SqlDataReader recData = PxeContext.Agency.DatabaseProxy.ExecuteReader(cmd))
+                using (IDataReader recData = PxeContext.Agency.DatabaseProxy.ExecuteReader(cmd))
                 {
                     if (recData.Read())
                     {

@@ -18,7 +18,7 @@ namespace PxeServices.Documents
             CallContext PxeContext = new CallContext();
  
             SqlCommand cmd =  new SqlCommand("SELECT TOP 100 TFDocumentID, FileName, DocDesc, RefType, DocLink, DocOwner, AddedTs, AddedBy, GroupName, VersionRefID " +
-                                             "FROM dbo.vSEARCH_Document D LEFT JOIN TFGroup G ON D.TFGroupID = G.TFGroupID WHERE EntityID = @EntityID AND ");
+                                             "FROM dbo.vSEARCH_Document D LEFT JOIN TFGroup G ON D.TFGroupID = G.TFGroupID WHERE EntityID = @EntityID AND (FileName LIKE '%' + @SearchKey + '%' OR DocDesc LIKE '%' + @SearchKey + '%')");
             SqlParameter sqlParam;
 
             int intIdx = 0;
@@ -147,10 +147,10 @@ namespace PxeServices.Documents
             int retVal = -1;
             SqlCommand cmd = new SqlCommand("select TFCategoryID from TFDocument where TFDocumentID=@TFDocumentID");
             cmd.Parameters.AddWithValue("@TFDocumentID", TFDocumentID);
-            using (SqlDataReader recTFDocument = PxeContext.Agency.DatabaseProxy.ExecuteReader(cmd))
+            using (IDataReader recTFDocument = PxeContext.Agency.DatabaseProxy.ExecuteReader(cmd))
             {
                 recTFDocument.Read();
-                if (recTFDocument.HasRows)
+                if (((System.Data.Common.DbDataReader)recTFDocument).HasRows)
                 {
                     retVal = recTFDocument.GetInt32(recTFDocument.GetOrdinal("TFCategoryID"));
                 }
