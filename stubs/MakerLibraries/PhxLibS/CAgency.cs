@@ -26,6 +26,9 @@ namespace PhxLibS
 
     public CDatabase SysDatabaseProxy { get; }
 
+    /// <summary>The agency's documents.</summary>
+    public CTFileSystem TFileSystem => new CTFileSystem(this);
+
     /// <summary>
     /// The full path of a folder or file given relative to the agency's file store, in Windows form ("Templates\001\").
     /// </summary>
