@@ -25,7 +25,7 @@ namespace Backend.Tests
     {
       TestDatabase.Create("phxsys");
       CServerSettings.DatabaseServer = TestDatabase.Server;
-      CServerSettings.ServerFolder = Path.Combine(Path.GetTempPath(), "PxeServer");
+      CServerSettings.ServerFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Server");
       var listener = new TcpListener(IPAddress.Loopback, 0);
       listener.Start();
       BaseAddress = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/PxeServices";

@@ -1,6 +1,9 @@
 // Stand-in for the maker's SISNetUtilities.CServerSettings: the server's settings, from the appSettings of the start
-// program's config file (DatabaseServer: the PostgreSQL connection string; ServerFolder: the server's folder).
+// program's config file (DatabaseServer: the PostgreSQL connection string; ServerFolder: the server's folder, relative
+// to the program's folder).
+using System;
 using System.Configuration;
+using System.IO;
 
 namespace SISNetUtilities
 {
@@ -8,6 +11,7 @@ namespace SISNetUtilities
   {
     public static string DatabaseServer { get; set; } = ConfigurationManager.AppSettings["DatabaseServer"];
 
-    public static string ServerFolder { get; set; } = ConfigurationManager.AppSettings["ServerFolder"];
+    public static string ServerFolder { get; set; } =
+      Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["ServerFolder"] ?? "");
   }
 }
