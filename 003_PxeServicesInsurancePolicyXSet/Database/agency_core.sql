@@ -1,6 +1,18 @@
 -- An agency's database: its people and companies.
 CREATE TABLE Profile (ProfileID serial PRIMARY KEY, EntityID int, LogonUID varchar(20), FName varchar, MName varchar, LName varchar,
   SortName varchar, ActiveInd smallint DEFAULT 1, DeleteFlag smallint DEFAULT 0);
+-- A client's, contact's or individual's particulars (sCLN_ProfProfileInsert).
+ALTER TABLE Profile ADD COLUMN ProfileStatusID int, ADD COLUMN Code varchar, ADD COLUMN Prefix varchar, ADD COLUMN Suffix varchar,
+  ADD COLUMN NickName varchar, ADD COLUMN Salutation varchar, ADD COLUMN CompanyName varchar, ADD COLUMN Title varchar,
+  ADD COLUMN Gender varchar, ADD COLUMN MaritalStatus varchar, ADD COLUMN DOB timestamp, ADD COLUMN TaxID varchar, ADD COLUMN SSN varchar,
+  ADD COLUMN LicenseNo varchar, ADD COLUMN LicenseStateCd varchar, ADD COLUMN CitizenshipCd varchar, ADD COLUMN LanguageCd varchar,
+  ADD COLUMN AddedBy int, ADD COLUMN AddedTs timestamp DEFAULT localtimestamp;
+-- The classes of profiles (ProfileClassLookup gives each profile its classes) and the types within each class.
+CREATE TABLE ProfileClass (ProfileClassID smallint PRIMARY KEY, ClassType varchar NOT NULL, ClassName varchar NOT NULL);
+INSERT INTO ProfileClass VALUES (1, 'C', 'Client'), (2, 'K', 'Contact'), (3, 'I', 'Individual'), (4, 'PR', 'Prospect');
+CREATE TABLE ProfileType (ProfileTypeID smallint PRIMARY KEY, Description varchar NOT NULL, ProfileClassID smallint NOT NULL);
+INSERT INTO ProfileType VALUES (1, 'Commercial', 1), (2, 'Personal', 1), (3, 'Contact', 2), (4, 'Insurance Company', 2),
+  (5, 'Client Individual', 3), (6, 'Contact Individual', 3), (7, 'Commercial Prospect', 4), (8, 'Personal Prospect', 4);
 CREATE TABLE Employee (EmployeeID serial PRIMARY KEY, ProfileID int NOT NULL, Password varchar, HideInd smallint DEFAULT 0);
 
 -- The stored password hash of the employee whose logon this is.
@@ -14,3 +26,11 @@ CREATE TABLE TFDocument (TFDocumentID serial PRIMARY KEY, EntityID int, ObjectTy
   TFFolderID int, TFGroupID int, TFCategoryID int, TFileIndex int, FileName varchar, DocDesc varchar, Ext varchar, VersionRefID int,
   HideInd smallint DEFAULT 0, LockedByEmployeeID int, AddedTs timestamp DEFAULT localtimestamp, AddedBy int, UpdatedTs timestamp,
   UpdatedBy int, LastPrintedDt timestamp);
+
+-- Notes kept on a profile (OwnerID) about the profile itself or one of its items (RefID, as NoteTypeID says), with the
+-- date of a reminder while one is open.
+CREATE TABLE NoteType (NoteTypeID int PRIMARY KEY, Description varchar NOT NULL);
+INSERT INTO NoteType VALUES (1, 'Client'), (2, 'Claim'), (3, 'Policy'), (4, 'Contact'), (5, 'System'), (6, 'Individual'),
+  (7, 'Prospect'), (8, 'Submission'), (9, 'General');
+CREATE TABLE NoteHeader (NoteID serial PRIMARY KEY, EntityID int, OwnerID int, RefID int, NoteTypeID int, NoteSubType varchar,
+  SubTitle varchar, ReminderDt timestamp, AddedBy int, AddedTs timestamp DEFAULT localtimestamp, UpdatedBy int, UpdatedTs timestamp);

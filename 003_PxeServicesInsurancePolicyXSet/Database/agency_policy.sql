@@ -6,6 +6,11 @@ CREATE TABLE XSETHeader (XSETHeaderID serial PRIMARY KEY, LOB varchar, CompanyID
 CREATE TABLE PolTracking (PolTrackingID serial PRIMARY KEY, PolicyID int, XsetHeaderID int);
 CREATE TABLE CompanyNAIC (CompanyNAICID serial PRIMARY KEY, ProfileID int, NAICCode varchar);
 CREATE TABLE Policy (PolicyID serial PRIMARY KEY, CompanyNAICID int);
+-- A client's (or, as a submission, a prospect's) policy: its number, line, term, premium, people and state.
+ALTER TABLE Policy ADD COLUMN IF NOT EXISTS ProfileID int, ADD COLUMN IF NOT EXISTS PolicyNo varchar, ADD COLUMN IF NOT EXISTS Status varchar,
+  ADD COLUMN IF NOT EXISTS LOBCode varchar, ADD COLUMN IF NOT EXISTS EffDt timestamp, ADD COLUMN IF NOT EXISTS ExpDt timestamp,
+  ADD COLUMN IF NOT EXISTS Premium numeric, ADD COLUMN IF NOT EXISTS Producer_EmployeeID int, ADD COLUMN IF NOT EXISTS CSR_EmployeeID int,
+  ADD COLUMN IF NOT EXISTS ActivityStatus varchar, ADD COLUMN IF NOT EXISTS TrnTS timestamp;
 
 INSERT INTO PolLOB (LOBCode, Description) VALUES
   ('AUTOB', 'Business Auto'),
