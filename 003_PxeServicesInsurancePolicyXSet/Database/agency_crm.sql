@@ -359,4 +359,64 @@ CREATE FUNCTION sCLN_ProfRollodexInsert(ProfileID int, RollodexMethodTypeID int,
   INSERT INTO RollodexMethod (ProfileID, RollodexMethodTypeID, Value, Ext, Description, AddedBy, AllowAutoAdd, DistMethodInd, OptOut)
   VALUES ($1, $2, $3, $4, $5, $6, $7, $8, COALESCE($9, 0)) $$;
 
+-- The individuals, once for each client ('CI'), contact ('KI') or prospect ('PI') they belong to (RelationID), or once
+-- as 'I' when they belong to none.
+CREATE VIEW vSEARCH_Individual AS
+  SELECT P.ProfileID, COALESCE(L.IDType, 'I')::varchar AS IDType, P.SortName AS "Individual Sort Name",
+    fSYS_FullName(P.FName, P.MName, P.LName) AS "Individual Name", P.Code AS "Individual ID", P.ActiveInd AS Active, L.RelationID, P.EntityID
+  FROM Profile P INNER JOIN ProfileClassLookup PCL ON PCL.ProfileID = P.ProfileID AND PCL.ProfileClassID = 3
+    LEFT JOIN LATERAL (SELECT 'CI' AS IDType, CI.Client_ProfileID AS RelationID FROM ClientIndividual CI WHERE CI.ProfileID = P.ProfileID
+      UNION ALL SELECT 'KI', KI.Contact_ProfileID FROM ContactIndividual KI WHERE KI.ProfileID = P.ProfileID
+      UNION ALL SELECT 'PI', PI.Prospect_ProfileID FROM ProspectIndividual PI WHERE PI.ProfileID = P.ProfileID) L ON true
+  WHERE COALESCE(P.DeleteFlag, 0) <> 1;
+
+-- The contacts of the entity (IDType 'K', RelationID the contact itself) found as sSearch_ClientSimple finds clients;
+-- ContactCategory is the contact's type.
+CREATE FUNCTION sSearch_ContactSimple(EntityID int, SearchKey varchar, EmployeeID int)
+RETURNS TABLE (ContactName varchar, IDType varchar, ProfileId int, SortName varchar, ContactCategory varchar, ContactID varchar, Active smallint,
+  RelationID int, Address varchar, City varchar, State varchar, Zip varchar) LANGUAGE sql STABLE AS $$
+  SELECT fSYS_FullName(P.FName, P.MName, P.LName), 'K'::varchar, P.ProfileID, P.SortName, PT.Description, P.Code, P.ActiveInd, P.ProfileID,
+    A.Addr1, A.City, A.StateCode, A.ZipCode
+  FROM Profile P INNER JOIN Contact K ON K.ProfileID = P.ProfileID LEFT JOIN ProfileType PT ON PT.ProfileTypeID = K.ProfileTypeID
+    LEFT JOIN LATERAL (SELECT * FROM Address A WHERE A.ProfileID = P.ProfileID AND A.AddressTypeID = 1 ORDER BY A.AddressID LIMIT 1) A ON true
+  WHERE P.EntityID = $1 AND COALESCE(P.DeleteFlag, 0) <> 1 AND (fSYS_UserPermission($1, $3, P.ProfileID, NULL) = 1 OR $3 = 0)
+    AND (fSYS_FullName(P.FName, P.MName, P.LName) ILIKE '%' || $2 || '%' OR P.SortName ILIKE '%' || $2 || '%'
+      OR P.CompanyName ILIKE '%' || $2 || '%' OR P.Code ILIKE '%' || $2 || '%'
+      OR EXISTS (SELECT 1 FROM RollodexMethod R WHERE R.ProfileID = P.ProfileID AND R.RollodexMethodTypeID IN (101, 102) AND R.Value ILIKE '%' || $2 || '%'))
+  ORDER BY P.SortName, P.ProfileID $$;
+
+-- The individuals of the entity (as vSEARCH_Individual gives them) found as sSearch_ClientSimple finds clients.
+CREATE FUNCTION sSearch_IndividualSimple(EntityID int, SearchKey varchar, EmployeeID int)
+RETURNS TABLE (IndividualName varchar, IDType varchar, ProfileId int, SortName varchar, IndividualCode varchar, Active smallint, RelationID int,
+  Address varchar, City varchar, State varchar, Zip varchar) LANGUAGE sql STABLE AS $$
+  SELECT I."Individual Name", I.IDType, I.ProfileID, I."Individual Sort Name", I."Individual ID", I.Active, I.RelationID,
+    A.Addr1, A.City, A.StateCode, A.ZipCode
+  FROM vSEARCH_Individual I
+    LEFT JOIN LATERAL (SELECT * FROM Address A WHERE A.ProfileID = I.ProfileID AND A.AddressTypeID = 1 ORDER BY A.AddressID LIMIT 1) A ON true
+  WHERE I.EntityID = $1 AND (fSYS_UserPermission($1, $3, I.ProfileID, NULL) = 1 OR $3 = 0)
+    AND (I."Individual Name" ILIKE '%' || $2 || '%' OR I."Individual Sort Name" ILIKE '%' || $2 || '%' OR I."Individual ID" ILIKE '%' || $2 || '%'
+      OR EXISTS (SELECT 1 FROM RollodexMethod R WHERE R.ProfileID = I.ProfileID AND R.RollodexMethodTypeID IN (101, 102) AND R.Value ILIKE '%' || $2 || '%'))
+  ORDER BY I."Individual Sort Name", I.ProfileID, I.IDType, I.RelationID $$;
+
+-- Makes a profile a contact.
+CREATE FUNCTION sCLN_ProfContactInsert(ProfileID int, ProfileTypeID int, EmployeeID int) RETURNS void LANGUAGE sql AS $$
+  INSERT INTO Contact (ProfileID, ProfileTypeID, AddedBy) VALUES ($1, $2, $3);
+  INSERT INTO ProfileClassLookup (ProfileID, ProfileClassID) VALUES ($1, 2) ON CONFLICT DO NOTHING $$;
+
+-- Makes a profile an individual.
+CREATE FUNCTION sCLN_ProfIndividualInsert(ProfileID int, ProfileTypeID int, Employer varchar, Occupation varchar, EmployeeID int)
+RETURNS void LANGUAGE sql AS $$
+  INSERT INTO Individual (ProfileID, ProfileTypeID, Employer, Occupation, AddedBy) VALUES ($1, $2, $3, $4, $5);
+  INSERT INTO ProfileClassLookup (ProfileID, ProfileClassID) VALUES ($1, 3) ON CONFLICT DO NOTHING $$;
+
+-- Makes an individual one of a client's, with what it is to the client.
+CREATE FUNCTION sCLN_ProfClientIndividualInsert(ProfileID int, ProfileTypeID int, Client_ProfileID int, Relation varchar, EmployeeID int)
+RETURNS void LANGUAGE sql AS $$
+  INSERT INTO ClientIndividual (ProfileID, ProfileTypeID, Client_ProfileID, Relation, AddedBy) VALUES ($1, $2, $3, $4, $5) $$;
+
+-- Makes an individual one of a contact's, with what it is to the contact.
+CREATE FUNCTION sCLN_ProfContactIndividualInsert(ProfileID int, ProfileTypeID int, Contact_ProfileID int, Relation varchar, EmployeeID int)
+RETURNS void LANGUAGE sql AS $$
+  INSERT INTO ContactIndividual (ProfileID, ProfileTypeID, Contact_ProfileID, Relation, AddedBy) VALUES ($1, $2, $3, $4, $5) $$;
+
 RESET check_function_bodies;

@@ -4,9 +4,6 @@ using System.Linq;
 using System.ServiceModel;
 
 using PxeServices;
-using AMS.DB;
-using PXE.TM;
-using PXE.TM.Data;
 using PxeServices.PxeSystem;
 
 namespace PxeServices.Crm

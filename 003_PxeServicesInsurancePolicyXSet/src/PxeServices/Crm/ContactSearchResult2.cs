@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace PxeServices.Crm
+{
+  /// <summary>
+  /// A contact found by a simple search, with its address
+  /// </summary>
+  [DataContract]
+  public class ContactSearchResult2
+  {
+    [DataMember]
+    public int ProfileId { get; set; }
+
+    [DataMember]
+    public string ContactType { get; set; }
+
+    [DataMember]
+    public string ContactName { get; set; }
+
+    [DataMember]
+    public string SortName { get; set; }
+
+    [DataMember]
+    public string ContactCategory { get; set; }
+
+    [DataMember]
+    public string ContactId { get; set; }
+
+    [DataMember]
+    public bool IsActive { get; set; }
+
+    [DataMember]
+    public int OwnerProfileId { get; set; }
+
+    [DataMember]
+    public string Address { get; set; }
+
+    [DataMember]
+    public string City { get; set; }
+
+    [DataMember]
+    public string State { get; set; }
+
+    [DataMember]
+    public string ZipCode { get; set; }
+  }
+
+  [CollectionDataContract]
+  public class ContactSearchResultList2 : List<ContactSearchResult2>
+  {
+  }
+}

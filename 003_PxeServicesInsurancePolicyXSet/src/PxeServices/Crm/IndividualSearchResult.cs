@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace PxeServices.Crm
+{
+  /// <summary>
+  /// An individual found by a simple search, once for each client or contact it belongs to (OwnerProfileId)
+  /// </summary>
+  [DataContract]
+  public class IndividualSearchResult
+  {
+    [DataMember]
+    public int ProfileId { get; set; }
+
+    [DataMember]
+    public string ContactType { get; set; }
+
+    [DataMember]
+    public string IndividualName { get; set; }
+
+    [DataMember]
+    public string SortName { get; set; }
+
+    [DataMember]
+    public string IndividualCode { get; set; }
+
+    [DataMember]
+    public bool IsActive { get; set; }
+
+    [DataMember]
+    public int OwnerProfileId { get; set; }
+  }
+
+  [CollectionDataContract]
+  public class IndividualSearchResultList : List<IndividualSearchResult>
+  {
+  }
+}
