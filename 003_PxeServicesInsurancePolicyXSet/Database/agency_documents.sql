@@ -30,7 +30,9 @@ CREATE FUNCTION sXE_GetSetting(ContextLevel int, ContextKey int, Path varchar) R
 -- A certificate of insurance of a client (ProfileID) for a certificate holder (a profile): its document, its XSet
 -- (XSETCertificate ...), its form, and the vehicle and locations it names.
 CREATE TABLE Certificate (CertificateID serial PRIMARY KEY, ProfileID int, CertHolderID int, TFDocumentID int, XSetHeaderID int, FormName varchar,
-  XSetVehicleID int, XSetLocationIDs varchar(100), XSetSubLocationIDs varchar(100));
+  XSetVehicleID int, XSetLocationIDs varchar(100), XSetSubLocationIDs varchar(100), CertHolderName varchar, CertHolderDisplayAddress varchar,
+  Policies varchar, DescriptionOfOperation varchar, IssueDate timestamp, CancellationDays int, AdditionalInsured smallint DEFAULT 0,
+  Description varchar, AddedBy int, DateAdded timestamp DEFAULT localtimestamp);
 
 -- The fields that a certificate's form prints (named as printed, hence quoted); the vehicle is the XSETCertVehicleInfo row of that XSet. Enterprise,
 -- Template and the location lists change nothing here.

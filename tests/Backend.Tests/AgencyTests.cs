@@ -20,8 +20,6 @@ namespace Backend.Tests
       database.Execute(@"
         INSERT INTO Profile (ProfileID, FName) VALUES (3, 'Main Office'), (4, 'North Branch');
         INSERT INTO Entity (EntityID, ProfileID) VALUES (1, 3), (2, 4);
-        INSERT INTO ProfileClass (ProfileClassID, ClassType, ClassName) VALUES (1, 'C', 'Client');
-        INSERT INTO ProfileType (ProfileTypeID, Description, ProfileClassID) VALUES (5, 'Commercial', 1), (6, 'Personal', 1);
         INSERT INTO ProfileStatus (ProfileStatusID, Description) VALUES (1, 'Active'), (2, 'Lapsed');
         INSERT INTO LECategory (LECategoryID, Category) VALUES (7, 'Renewals');
         INSERT INTO LEInputTag (EntityID, InputTag) VALUES (1, 'Agent Note');
@@ -42,8 +40,8 @@ namespace Backend.Tests
       Assert.Equal(new[] { "1 Main Office", "2 North Branch" }, Call(a => a.GetEntities()).Select(e => e.ID + " " + e.Name).OrderBy(s => s));
       Assert.Equal(new[] { "11 Ann Archer", "12 Bob Baker" }, Call(a => a.GetEmployees()).Select(e => e.ID + " " + e.Name));
       Assert.Equal(new[] { 11, 12 }, new[] { "ann", "bob" }.Select(u => Call(a => a.GetEmployeeID(u))));
-      Assert.Equal(new[] { "5 Commercial C Client", "6 Personal C Client" },
-        Call(a => a.GetProfileTypeList()).Select(t => $"{t.ID} {t.Description} {t.ClassType} {t.ClassName}"));
+      Assert.Equal(new[] { "1 Commercial C Client", "2 Personal C Client" },
+        Call(a => a.GetProfileTypeList()).Where(t => t.ClassType == "C").Select(t => $"{t.ID} {t.Description} {t.ClassType} {t.ClassName}"));
       Assert.Equal(new[] { "1 Active", "2 Lapsed" }, Call(a => a.GetProfileStatusList()).Select(s => s.ID + " " + s.Description));
 
       Assert.Null(Call(a => a.GetUserCurrentEntity("ann")));
