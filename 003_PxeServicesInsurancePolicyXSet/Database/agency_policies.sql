@@ -15,9 +15,9 @@ BEGIN
   INNER JOIN PolTracking T ON T.PolTrackingID = (SELECT MAX(V.PolTrackingID) FROM PolTracking V WHERE V.PolicyID = P.PolicyID)
   INNER JOIN CompanyNAIC CN ON CN.CompanyNAICID = P.CompanyNAICID
   INNER JOIN Profile N ON N.ProfileID = CN.ProfileID
-  LEFT JOIN Employee PE ON PE.EmployeeID = P.ProducerID
+  LEFT JOIN Employee PE ON PE.EmployeeID = P.Producer_EmployeeID
   LEFT JOIN Profile PP ON PP.ProfileID = PE.ProfileID
-  LEFT JOIN Employee CE ON CE.EmployeeID = P.CSRID
+  LEFT JOIN Employee CE ON CE.EmployeeID = P.CSR_EmployeeID
   LEFT JOIN Profile CP ON CP.ProfileID = CE.ProfileID
   WHERE C.EntityID = sSearch_PolicySimple.EntityID
     AND (P.PolicyNo ILIKE '%' || SearchKey || '%' OR concat_ws(' ', C.FName, C.MName, C.LName) ILIKE '%' || SearchKey || '%'

@@ -83,10 +83,6 @@ SELECT L.LOBCode, 'XSET' || S.Stem, 'PxeServices.Insurance.Policy.XSet.' || S.St
 FROM LOBStem S INNER JOIN PolLOB L ON L.LOBCode = COALESCE(S.LOBCd, L.LOBCode);
 DROP TABLE LOBStem;
 
--- A policy's client, number, line, status, producer and CSR (employees), and each version's term and premium
--- (sSearch_PolicySimple, in agency_policies.sql, which runs before this file).
-ALTER TABLE Policy ADD COLUMN IF NOT EXISTS ProfileID int, ADD COLUMN IF NOT EXISTS PolicyNo varchar,
-  ADD COLUMN IF NOT EXISTS LOBCode varchar, ADD COLUMN IF NOT EXISTS Status varchar, ADD COLUMN IF NOT EXISTS ProducerID int,
-  ADD COLUMN IF NOT EXISTS CSRID int;
+-- Each version's term and premium (sSearch_PolicySimple, in agency_policies.sql, which runs before this file).
 ALTER TABLE PolTracking ADD COLUMN IF NOT EXISTS EffDt timestamp, ADD COLUMN IF NOT EXISTS ExpDt timestamp,
   ADD COLUMN IF NOT EXISTS PremiumAmt numeric;

@@ -15,7 +15,7 @@ namespace Backend.Tests
         INSERT INTO Profile (ProfileID, EntityID, FName, SortName) VALUES (3, 1, 'Acme Corp', 'ACME'), (4, 1, 'Zed Ltd', NULL),
           (5, 2, 'Acme West', NULL), (500, NULL, 'Northwind Mutual', NULL);
         INSERT INTO CompanyNAIC (CompanyNAICID, ProfileID) VALUES (7, 500);
-        INSERT INTO Policy (PolicyID, CompanyNAICID, ProfileID, PolicyNo, LOBCode, Status, ProducerID) VALUES
+        INSERT INTO Policy (PolicyID, CompanyNAICID, ProfileID, PolicyNo, LOBCode, Status, Producer_EmployeeID) VALUES
           (70, 7, 3, 'PA-1001', 'AUTOP', 'Active', 11), (71, 7, 3, 'HO-2002', 'HOME', 'Active', NULL),
           (72, 7, 4, 'PA-3003', 'AUTOP', 'Active', NULL), (73, 7, 5, 'PA-4004', 'AUTOP', 'Active', NULL);
         INSERT INTO XSETHeader (XSETHeaderID, LOB, CompanyID, ControllingStateCd, LOBType, LastXSETID) VALUES (1, 'AUTOP', 'NWM', 'OH', 'P', 41);
