@@ -25,7 +25,9 @@ CREATE TABLE TFGroup (TFGroupID serial PRIMARY KEY, GroupName varchar);
 CREATE TABLE TFDocument (TFDocumentID serial PRIMARY KEY, EntityID int, ObjectTypeID int, OwnerID int, DocType varchar(1), RefID int,
   TFFolderID int, TFGroupID int, TFCategoryID int, TFileIndex int, FileName varchar, DocDesc varchar, Ext varchar, VersionRefID int,
   HideInd smallint DEFAULT 0, LockedByEmployeeID int, AddedTs timestamp DEFAULT localtimestamp, AddedBy int, UpdatedTs timestamp,
-  UpdatedBy int, LastPrintedDt timestamp);
+  UpdatedBy int, LastPrintedDt timestamp, AttachmentCount int);
+-- The categories that documents are filed in.
+CREATE TABLE TFCategory (TFCategoryID serial PRIMARY KEY, Description varchar NOT NULL);
 
 -- The agency's entities (its offices or companies, each named by its profile), and the states of profiles.
 CREATE TABLE Entity (EntityID smallint PRIMARY KEY, ProfileID int NOT NULL);

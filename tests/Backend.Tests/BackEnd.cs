@@ -1,12 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.ServiceModel;
-using System.ServiceModel.Channels;
-using System.ServiceModel.Description;
-using System.ServiceModel.Dispatcher;
-using System.Text;
+using PxeMain;
 using PhxLibS;
 using SISNetUtilities;
 
@@ -45,7 +42,8 @@ namespace Backend.Tests
       var database = CDBSecure.GetSecuredDatabase(TestDatabase.Server, name);
       var hash = new CEncoding().MD5HashString(Password + "<password-salt>" + "L-" + name);
       database.Execute($@"INSERT INTO Profile (ProfileID, EntityID, LogonUID, FName, LName) VALUES (1, 1, 'ann', 'Ann', 'Archer'), (2, 1, 'bob', 'Bob', 'Baker');
-        INSERT INTO Employee (EmployeeID, ProfileID, Password) VALUES (11, 1, '{hash}'), (12, 2, '{hash}')");
+        INSERT INTO Employee (EmployeeID, ProfileID, Password) VALUES (11, 1, '{hash}'), (12, 2, '{hash}');
+        SELECT setval(pg_get_serial_sequence('profile', 'profileid'), 1000)");
       return database;
     }
 
@@ -54,26 +52,27 @@ namespace Backend.Tests
     /// <summary>The PxeSessionId header of the last reply.</summary>
     public static string SessionKey { get; private set; }
 
+    private static readonly Dictionary<string, Caller> Callers = new Dictionary<string, Caller>();
+
     /// <summary>
-    /// Calls an operation of a service as agency\user with the password, from this machine, in the session given.
+    /// Calls an operation of a service as agency\user with the password, from this machine, in the session given or
+    /// else in the caller's last session.
     /// </summary>
     public static TResult Call<TContract, TResult>(string service, string fullUserName, Func<TContract, TResult> call,
       string password = Password, string sessionKey = null)
     {
-      var binding = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
-      binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
-      var factory = new ChannelFactory<TContract>(binding, new EndpointAddress(BaseAddress + "/" + service + ".svc"));
-      var caller = new Caller { FullUserName = fullUserName, Password = password, SessionKey = sessionKey };
-      factory.Endpoint.Behaviors.Add(caller);
-      var channel = factory.CreateChannel();
+      var key = fullUserName + ":" + password;
+      if (sessionKey != null || !Callers.TryGetValue(key, out var caller))
+      {
+        Callers[key] = caller = new Caller { FullUserName = fullUserName, Password = password, SessionKey = sessionKey };
+      }
       try
       {
-        return call(channel);
+        return (TResult)caller.Call(BaseAddress + "/" + service + ".svc", typeof(TContract), c => call((TContract)c));
       }
       finally
       {
         SessionKey = caller.SessionKey;
-        ((IClientChannel)channel).Abort();
       }
     }
 
@@ -82,40 +81,5 @@ namespace Backend.Tests
       Call<TContract, bool>(service, fullUserName, c => { call(c); return true; }, password, sessionKey);
     }
   
-  }
-
-  /// <summary>
-  /// Sends the caller's credentials, machine name and session with each request, and keeps the session of the reply.
-  /// </summary>
-  public class Caller : IEndpointBehavior, IClientMessageInspector
-  {
-    public string FullUserName, Password, SessionKey;
-
-    public object BeforeSendRequest(ref Message request, IClientChannel channel)
-    {
-      var http = new HttpRequestMessageProperty();
-      if (FullUserName != null)
-      {
-        http.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(FullUserName + ":" + Password));
-      }
-      request.Properties[HttpRequestMessageProperty.Name] = http;
-      request.Headers.Add(MessageHeader.CreateHeader("MachineName", "http://TorveRio.com", Environment.MachineName));
-      if (SessionKey != null)
-      {
-        request.Headers.Add(MessageHeader.CreateHeader("PxeSessionId", "http://TorveRio.com", SessionKey));
-      }
-      return null;
-    }
-
-    public void AfterReceiveReply(ref Message reply, object correlationState)
-    {
-      var index = reply.Headers.FindHeader("PxeSessionId", "http://TorveRio.com");
-      SessionKey = index < 0 ? null : reply.Headers.GetHeader<string>(index);
-    }
-
-    public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) => clientRuntime.MessageInspectors.Add(this);
-    public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
-    public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher) { }
-    public void Validate(ServiceEndpoint endpoint) { }
   }
 }

@@ -10,7 +10,7 @@ namespace Backend.Tests
   {
     public ClientsTests()
     {
-      BackEnd.CreateAgency("crmclients", seats: 1000).Execute(@"
+      BackEnd.CreateAgency("crmclients").Execute(@"
         INSERT INTO Profile (ProfileID, EntityID, FName, MName, LName, SortName, Code) VALUES
           (101, 1, 'Acme Roofing', NULL, NULL, 'ACME', 'ACME01'), (102, 1, 'Jane', 'Q', 'Doe', 'DOE, JANE', 'DOEJ01'),
           (103, 1, 'Hidden Holdings', NULL, NULL, 'HIDDEN', 'HID01'), (104, 2, 'Acme Elsewhere', NULL, NULL, 'ACME', 'ACME02'),
@@ -49,8 +49,7 @@ namespace Backend.Tests
         INSERT INTO UniqueData (ProfileID, GroupName, FieldName, DataValue) VALUES (101, 'Risk', 'Employees', '42');
         INSERT INTO Certificate (ProfileID, FormName, CertHolderName, Policies, CancellationDays, AdditionalInsured) VALUES
           (101, 'ACORD 25', 'City of Springfield', 'CPP-301', 30, 1);
-        INSERT INTO ActInvoice (ProfileID, BillMethod, EffDt, DueDt, Amount, Balance) VALUES (101, 'A', '2026-01-01', current_date - 45, 500, 200);
-        SELECT setval(pg_get_serial_sequence('profile', 'profileid'), 1000);");
+        INSERT INTO ActInvoice (ProfileID, BillMethod, EffDt, DueDt, Amount, Balance) VALUES (101, 'A', '2026-01-01', current_date - 45, 500, 200);");
     }
 
     private static T Ann<T>(Func<IClients, T> call) => BackEnd.Call("Clients", @"crmclients\ann", call);

@@ -10,7 +10,7 @@ namespace Backend.Tests
   {
     public ContactsTests()
     {
-      BackEnd.CreateAgency("crmcontacts", seats: 1000).Execute(@"
+      BackEnd.CreateAgency("crmcontacts").Execute(@"
         INSERT INTO Profile (ProfileID, EntityID, FName, LName, SortName, Code) VALUES (101, 1, 'Acme Roofing', NULL, 'ACME', 'ACME01'),
           (301, 1, 'Grace', 'Green', 'GREEN, GRACE', 'GG1'), (302, 1, 'Harbor Insurance', NULL, 'HARBOR', 'HARB'),
           (401, 1, 'Ivy', 'Ives', 'IVES, IVY', 'IV1'), (402, 1, 'Ned', 'Nash', 'NASH, NED', 'NN1');
@@ -23,8 +23,7 @@ namespace Backend.Tests
         INSERT INTO Address (ProfileID, AddressTypeID, Addr1, City, StateCode, ZipCode) VALUES (302, 1, '5 Dock St', 'Portland', 'ME', '04101');
         INSERT INTO RollodexMethod (ProfileID, RollodexMethodTypeID, Value, Ext) VALUES (301, 101, 'grace@green.example', NULL),
           (301, 1, '5552223333', 7), (301, 153, '5554445555', NULL), (302, 101, 'claims@harbor.example', NULL),
-          (401, 101, 'ivy@acme.example', NULL), (402, 101, 'ned@green.example', NULL), (402, 2, '5556667777', NULL);
-        SELECT setval(pg_get_serial_sequence('profile', 'profileid'), 1000);");
+          (401, 101, 'ivy@acme.example', NULL), (402, 101, 'ned@green.example', NULL), (402, 2, '5556667777', NULL);");
     }
 
     private static T Contacts<T>(Func<IContacts, T> call) => BackEnd.Call("Contacts", @"crmcontacts\ann", call);

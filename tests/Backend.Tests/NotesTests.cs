@@ -16,7 +16,7 @@ namespace Backend.Tests
     /// <summary>The agency, with the client Acme Ltd (profile 3).</summary>
     private static CDatabase Agency()
     {
-      var db = BackEnd.CreateAgency("notessvc", seats: 100);
+      var db = BackEnd.CreateAgency("notessvc");
       db.Execute("INSERT INTO Profile (ProfileID, EntityID, SortName) VALUES (3, 1, 'Acme Ltd')");
       return db;
     }
