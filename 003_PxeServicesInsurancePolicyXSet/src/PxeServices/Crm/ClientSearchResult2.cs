@@ -7,38 +7,8 @@ namespace PxeServices.Crm
   /// A client found by a simple search, with its address
   /// </summary>
   [DataContract]
-  public class ClientSearchResult2
+  public class ClientSearchResult2 : ClientSearchResult
   {
-    [DataMember]
-    public int ProfileId { get; set; }
-
-    [DataMember]
-    public string ClientName { get; set; }
-
-    [DataMember]
-    public string SortName { get; set; }
-
-    [DataMember]
-    public string SecondaryName { get; set; }
-
-    [DataMember]
-    public string ClientId { get; set; }
-
-    [DataMember]
-    public string ClientType { get; set; }
-
-    [DataMember]
-    public string Producer { get; set; }
-
-    [DataMember]
-    public string CSR { get; set; }
-
-    [DataMember]
-    public string Status { get; set; }
-
-    [DataMember]
-    public bool Active { get; set; }
-
     [DataMember]
     public string Address { get; set; }
 

@@ -7,32 +7,8 @@ namespace PxeServices.Crm
   /// A contact found by a simple search, with its address
   /// </summary>
   [DataContract]
-  public class ContactSearchResult2
+  public class ContactSearchResult2 : ContactSearchResult
   {
-    [DataMember]
-    public int ProfileId { get; set; }
-
-    [DataMember]
-    public string ContactType { get; set; }
-
-    [DataMember]
-    public string ContactName { get; set; }
-
-    [DataMember]
-    public string SortName { get; set; }
-
-    [DataMember]
-    public string ContactCategory { get; set; }
-
-    [DataMember]
-    public string ContactId { get; set; }
-
-    [DataMember]
-    public bool IsActive { get; set; }
-
-    [DataMember]
-    public int OwnerProfileId { get; set; }
-
     [DataMember]
     public string Address { get; set; }
 

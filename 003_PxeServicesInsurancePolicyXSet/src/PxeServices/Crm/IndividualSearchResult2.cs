@@ -7,29 +7,8 @@ namespace PxeServices.Crm
   /// An individual found by a simple search, once for each client or contact it belongs to (OwnerProfileId), with its address
   /// </summary>
   [DataContract]
-  public class IndividualSearchResult2
+  public class IndividualSearchResult2 : IndividualSearchResult
   {
-    [DataMember]
-    public int ProfileId { get; set; }
-
-    [DataMember]
-    public string ContactType { get; set; }
-
-    [DataMember]
-    public string IndividualName { get; set; }
-
-    [DataMember]
-    public string SortName { get; set; }
-
-    [DataMember]
-    public string IndividualCode { get; set; }
-
-    [DataMember]
-    public bool IsActive { get; set; }
-
-    [DataMember]
-    public int OwnerProfileId { get; set; }
-
     [DataMember]
     public string Address { get; set; }
 
