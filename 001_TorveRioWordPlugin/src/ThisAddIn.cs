@@ -1118,11 +1118,11 @@ namespace TorveRio.WordPlugin
 
                     while (chunkRead < fileSize)
                     {
-                        s.Read(b, 0, CHUNK_SIZE);
+                        int read = s.Read(b, 0, CHUNK_SIZE);
 
-                        PluginAPI.UploadFile(this.entity, Path.GetFileName(fileSpec), counter, b);
+                        PluginAPI.UploadFile(this.entity, Path.GetFileName(fileSpec), counter, read < CHUNK_SIZE ? b.Take(read).ToArray() : b);
 
-                        chunkRead += CHUNK_SIZE;
+                        chunkRead += read;
                         counter++;
                     }
                 }
