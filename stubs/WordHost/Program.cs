@@ -22,6 +22,7 @@ namespace WordHost
       {
         install.SetValue("Path", settings["Path"] == "" ? AppDomain.CurrentDomain.BaseDirectory : settings["Path"]);
         install.SetValue("AgencyName", settings["AgencyName"]);
+        install.Flush(); // Mono keeps a key per spelling of its path: the add-in's spelling reads the file
       }
       var app = new Word.Application();
       if (args.Length > 0)

@@ -142,7 +142,11 @@ namespace Backend.Tests
       var path = Path.Combine(Path.GetTempPath(), "wordaddin") + "/";
       Directory.CreateDirectory(path + "Data/Config");
       File.WriteAllText(path + "Data/Config/TorveRio.cfg", "[Other]\nLastBranch=3\n[Login]\nLastBranch = 7\n");
-      Registry.LocalMachine.CreateSubKey(@"SOFTWARE\VELTEVIK\TorveRio\Install").SetValue("Path", path);
+      using (var install = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\VELTEVIK\TorveRio\Install"))
+      {
+        install.SetValue("Path", path);
+        install.Flush(); // Mono keeps a key per spelling of its path: the add-in's spelling reads the file
+      }
       var addIn = new ThisAddIn(new ApplicationFactory(), null);
       addIn.GetEntity();
       Assert.Equal(7, addIn.entity);
