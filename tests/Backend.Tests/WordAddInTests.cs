@@ -142,10 +142,10 @@ namespace Backend.Tests
       var path = Path.Combine(Path.GetTempPath(), "wordaddin") + "/";
       Directory.CreateDirectory(path + "Data/Config");
       File.WriteAllText(path + "Data/Config/TorveRio.cfg", "[Other]\nLastBranch=3\n[Login]\nLastBranch = 7\n");
-      using (var install = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\VELTEVIK\TorveRio\Install"))
+      using (var install = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\\VELTEVIK\\TorveRio\\Install"))
       {
         install.SetValue("Path", path);
-        install.Flush(); // Mono keeps a key per spelling of its path: the add-in's spelling reads the file
+        install.Flush(); // Mono keeps a key per spelling of its path, and an add-in that read it keeps its key: the add-in's spelling
       }
       var addIn = new ThisAddIn(new ApplicationFactory(), null);
       addIn.GetEntity();

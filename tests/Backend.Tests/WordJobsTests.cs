@@ -45,7 +45,8 @@ namespace Backend.Tests
       Directory.CreateDirectory(Path.Combine(Store, "Data", "Config"));
       Directory.CreateDirectory(Temp);
       File.WriteAllText(Path.Combine(Store, "Data", "Config", "TorveRio.cfg"), "[Login]\nLastBranch=1\n");
-      using (var install = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\VELTEVIK\TorveRio\Install"))
+      // Mono keeps a key per spelling of its path, and an add-in that read it keeps its key: written in the add-in's spelling
+      using (var install = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\\VELTEVIK\\TorveRio\\Install"))
       {
         install.SetValue("Path", Store + "/");
         install.SetValue("AgencyName", "wordjobs");
