@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
@@ -95,7 +96,7 @@ namespace Backend.Tests
     private void Answering(Action<Form> answer, Action run)
     {
       var answered = new HashSet<Form>();
-      System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
+      ExceptionDispatchInfo error = null;
       using (var timer = new Timer { Interval = 300 })
       {
         timer.Tick += (s, e) =>
@@ -109,7 +110,7 @@ namespace Backend.Tests
             }
             catch (Exception ex)
             {
-              error = error ?? System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex);
+              error = error ?? ExceptionDispatchInfo.Capture(ex);
               form.Close();
             }
           }
