@@ -27,7 +27,7 @@ namespace SISNetUtilities
 
     public IDataReader ExecuteReader(string sql) => ExecuteReader(new SqlCommand(sql));
 
-    public int ExecuteNonQuery(SqlCommand cmd) => Run(cmd).Sum(t => t.Rows.Count);
+    public void ExecuteNonQuery(SqlCommand cmd) => Run(cmd);
 
     public object ExecuteScalar(SqlCommand cmd)
     {
