@@ -165,8 +165,11 @@ namespace PxeMain
       });
     }
 
-    private static Type Contract(string service) =>
-      typeof(PxeServices.Hosting.TorveRioHostFactory).Assembly.GetTypes().Single(t => t.IsInterface && t.Name == "I" + service);
+    /// <summary>The back end's service contracts, by name.</summary>
+    private static readonly Dictionary<string, Type> Contracts = typeof(PxeServices.Hosting.TorveRioHostFactory).Assembly.GetTypes()
+      .Where(t => t.IsInterface).ToDictionary(t => t.Name);
+
+    private static Type Contract(string service) => Contracts["I" + service];
 
     private static string Envelope(HttpStatusCode status, object result) =>
       JsonConvert.SerializeObject(new { StatusCode = (int)status, Result = result });
