@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
+using Microsoft.Win32;
 using PxeMain;
 using PhxLibS;
 using SISNetUtilities;
@@ -45,6 +47,16 @@ namespace Backend.Tests
         INSERT INTO Employee (EmployeeID, ProfileID, Password) VALUES (11, 1, '{hash}'), (12, 2, '{hash}');
         SELECT setval(pg_get_serial_sequence('profile', 'profileid'), 1000)");
       return database;
+    }
+
+    /// <summary>
+    /// Starts the pxemain stand-in, with the certificate of its setup.sh, on the port of the address that setup.sh gives
+    /// the plug-in client.
+    /// </summary>
+    public static HttpsServer StartPxeMain()
+    {
+      var address = (string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\VELTEVIK\TorveRio\Install\", "WebServiceAddress", "");
+      return PxeMain.Program.Start(new Uri(address).Port, BaseAddress, new X509Certificate2("/etc/pxemain/pxemain.pfx", "pxemain"));
     }
 
     public static CDatabase DBSys => CDBSecure.GetSecuredDatabase(TestDatabase.Server, "PHXSYS");

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography.X509Certificates;
-using Microsoft.Win32;
 using PxeMain;
 using PXEPluginClient;
 using PxeServices.Crm;
@@ -18,7 +16,6 @@ namespace Backend.Tests
   /// <summary>The agency "plugin" with a client, prospect, contact and individual, and the pxemain stand-in on the client's port.</summary>
   public class PxeMainStandIn : IDisposable
   {
-    private static readonly int Port = new Uri((string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\VELTEVIK\TorveRio\Install\", "WebServiceAddress", "")).Port;
 
     public static readonly string Store = Path.Combine(Path.GetTempPath(), "plugin");
 
@@ -70,7 +67,7 @@ namespace Backend.Tests
     /// <summary>Starts a new stand-in, which knows no tokens.</summary>
     public void Start()
     {
-      Server = PxeMain.Program.Start(Port, BackEnd.BaseAddress, new X509Certificate2("/etc/pxemain/pxemain.pfx", "pxemain"));
+      Server = BackEnd.StartPxeMain();
     }
 
     public object Scalar(string sql) => Database.ExecuteScalar(new SqlCommand(sql));

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Tools.Word;
@@ -24,7 +23,6 @@ namespace Backend.Tests
   /// </summary>
   public class WordAddInTests : IDisposable
   {
-    private static readonly int Port = new Uri((string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\VELTEVIK\TorveRio\Install\", "WebServiceAddress", "")).Port;
     private readonly PxeMain.HttpsServer server;
     private Word.Application app;
     private ApplicationFactory factory;
@@ -38,7 +36,7 @@ namespace Backend.Tests
         INSERT INTO LEPermission (EntityID, EmployeeID, UploadType) VALUES (1, 11, 1)");
       BackEnd.DBSys.Execute(@"INSERT INTO LEFieldTags (TemplateType, CategoryType, MergeFieldDisplay, InternalTagDescription)
         SELECT 'Client', 'Letter', '<<Client Name>>', 'client name' WHERE NOT EXISTS (SELECT 1 FROM LEFieldTags WHERE MergeFieldDisplay = '<<Client Name>>')");
-      server = PxeMain.Program.Start(Port, BackEnd.BaseAddress, new X509Certificate2("/etc/pxemain/pxemain.pfx", "pxemain"));
+      server = BackEnd.StartPxeMain();
     }
 
     public void Dispose() => server.Stop();

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
-using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Tools.Word;
@@ -24,7 +23,6 @@ namespace Backend.Tests
   /// </summary>
   public class WordJobsTests : IDisposable
   {
-    private static readonly int Port = new Uri((string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\VELTEVIK\TorveRio\Install\", "WebServiceAddress", "")).Port;
     private static readonly string Store = Path.Combine(Path.GetTempPath(), "wordjobs");
     private static readonly string Temp = Path.Combine(Store, "temp");
     private readonly string oldTemp = Environment.GetEnvironmentVariable("TEMP");
@@ -73,7 +71,7 @@ namespace Backend.Tests
         INSERT INTO Policy (PolicyID, CompanyNAICID, ProfileID, PolicyNo, Status, LOBCode, EffDt, ExpDt) VALUES (301, 7, 101, 'CPP-301', 'Active', 'CPKGE', '2026-01-01', '2027-01-01');
         INSERT INTO PolTracking (PolTrackingID, PolicyID, EffDt, ExpDt, PremiumAmt) VALUES (900, 301, '2026-01-01', '2027-01-01', 2500);
         INSERT INTO TFCategory VALUES (1, 'Letters'), (2, 'Policies');");
-      server = PxeMain.Program.Start(Port, BackEnd.BaseAddress, new X509Certificate2("/etc/pxemain/pxemain.pfx", "pxemain"));
+      server = BackEnd.StartPxeMain();
       api.Connect(@"wordjobs\ann", BackEnd.Password);
       Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\VELTEVIK\Word Addin", false);
       app.Documents.Add();
