@@ -8,9 +8,11 @@ namespace Backend.Tests
 {
   public class ClientsTests
   {
+    private readonly SISNetUtilities.CDatabase database = BackEnd.CreateAgency("crmclients");
+
     public ClientsTests()
     {
-      BackEnd.CreateAgency("crmclients").Execute(@"
+      database.Execute(@"
         INSERT INTO Profile (ProfileID, EntityID, FName, MName, LName, SortName, Code) VALUES
           (101, 1, 'Acme Roofing', NULL, NULL, 'ACME', 'ACME01'), (102, 1, 'Jane', 'Q', 'Doe', 'DOE, JANE', 'DOEJ01'),
           (103, 1, 'Hidden Holdings', NULL, NULL, 'HIDDEN', 'HID01'), (104, 2, 'Acme Elsewhere', NULL, NULL, 'ACME', 'ACME02'),
@@ -128,6 +130,8 @@ namespace Backend.Tests
       var profile = new Profile { EntityID = 1, ProfileStatusID = 1, ActiveInd = true, FName = "Beta", LName = "Builders", SortName = "BETA",
         Code = "BETA01", ProfileTypeID = 2, Email = "office@beta.example", EmailDescription = "Office", AllowAutoAdd = true };
       Assert.True(Ann(c => c.CreateNewClient(profile)));
+      // No date of birth was given: none is stored.
+      Assert.Equal(DBNull.Value, database.ExecuteScalar(new System.Data.SqlClient.SqlCommand("SELECT DOB FROM Profile WHERE Code = 'BETA01'")));
       var found = Ann(c => c.SimpleSearch(1, "beta builders")).Single();
       Assert.Equal(("BETA01", "Personal", "Active"), (found.ClientId, found.ClientType, found.Status));
       var email = Ann(c => c.EmailSearch(1, "office@beta.example")).Single();

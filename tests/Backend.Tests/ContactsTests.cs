@@ -8,9 +8,11 @@ namespace Backend.Tests
 {
   public class ContactsTests
   {
+    private readonly SISNetUtilities.CDatabase database = BackEnd.CreateAgency("crmcontacts");
+
     public ContactsTests()
     {
-      BackEnd.CreateAgency("crmcontacts").Execute(@"
+      database.Execute(@"
         INSERT INTO Profile (ProfileID, EntityID, FName, LName, SortName, Code) VALUES (101, 1, 'Acme Roofing', NULL, 'ACME', 'ACME01'),
           (301, 1, 'Grace', 'Green', 'GREEN, GRACE', 'GG1'), (302, 1, 'Harbor Insurance', NULL, 'HARBOR', 'HARB'),
           (401, 1, 'Ivy', 'Ives', 'IVES, IVY', 'IV1'), (402, 1, 'Ned', 'Nash', 'NASH, NED', 'NN1');
@@ -25,6 +27,8 @@ namespace Backend.Tests
           (301, 1, '5552223333', 7), (301, 153, '5554445555', NULL), (302, 101, 'claims@harbor.example', NULL),
           (401, 101, 'ivy@acme.example', NULL), (402, 101, 'ned@green.example', NULL), (402, 2, '5556667777', NULL);");
     }
+
+    private object BirthDate(int profileId) => database.ExecuteScalar(new System.Data.SqlClient.SqlCommand($"SELECT DOB FROM Profile WHERE ProfileID = {profileId}"));
 
     private static T Contacts<T>(Func<IContacts, T> call) => BackEnd.Call("Contacts", @"crmcontacts\ann", call);
 
@@ -52,6 +56,7 @@ namespace Backend.Tests
       var found = Contacts(c => c.SimpleSearch(1, "oakes")).Single();
       Assert.Equal(("OAKES, OLIVE", "OO1", "Contact"), (found.SortName, found.ContactId, found.ContactCategory));
       Assert.Equal(found.ProfileId, Contacts(c => c.ImportContacts(1, "olive@")).Single().ProfileId);
+      Assert.Equal(DBNull.Value, BirthDate(found.ProfileId));
     }
 
     [Fact]
@@ -73,7 +78,9 @@ namespace Backend.Tests
         .Select(i => (i.Name, i.Relation)));
       var lou = new Profile { EntityID = 1, ActiveInd = true, FName = "Lou", LName = "Lamb", SortName = "LAMB, LOU", ProfileTypeID = 5 };
       Assert.True(Individuals(c => c.CreateNewIndividual(lou, "Partner", 301, true)));
-      Assert.Equal(("KI", 301), Individuals(c => c.SimpleSearch(1, "lamb")).Select(r => (r.ContactType, r.OwnerProfileId)).Single());
+      var lamb = Individuals(c => c.SimpleSearch(1, "lamb")).Single();
+      Assert.Equal(("KI", 301), (lamb.ContactType, lamb.OwnerProfileId));
+      Assert.Equal(DBNull.Value, BirthDate(lamb.ProfileId));
     }
   }
 }

@@ -95,13 +95,19 @@ namespace Backend.Tests
       var deleted = Add(Reminder("Deleted", 6));
       Add(Reminder("Recurring", 50, "Daily"));
       Add(Reminder("Ended", -10, "Daily", endDay: -1));
+      // A weekly series with no end lasts.
+      var open = Reminder("Open", -20, "Weekly");
+      open.ReminderEnd = default(DateTime);
+      open.RecurrenceWeeklyEvery = "1";
+      open.RecurrenceWeeklyMonday = true;
+      Add(open);
       Add(Reminder("Bob's", 5), 12);
       db.Execute($"UPDATE Appointment SET DeletedBy = 11 WHERE AppointmentID IN (SELECT AppointmentID FROM NoteAssignedEmployees WHERE NoteID = {deleted})");
       Func<bool, string> days = withDeleted => string.Join(" ", BackEnd.Call<ICalendar, AppointmentList>("Calendar", Ann,
         c => c.GetEmployeeAppointments(Today, Today.AddDays(30), withDeleted))
         .Select(a => (a.StartDt - Today).Days + (a.Recurrence != null ? "r" : "") + (a.Deleted ? "d" : "")));
-      Assert.Equal("5 50r", days(false));
-      Assert.Equal("5 6d 50r", days(true));
+      Assert.Equal("5 -19r 50r", days(false));
+      Assert.Equal("5 6d -19r 50r", days(true));
     }
   }
 }
