@@ -1193,8 +1193,7 @@ namespace TorveRio.WordPlugin
         /// <summary>
         /// Cuts the title at its first dot and appends fileExtension, so "Letter.v2.doc" with
         /// ".docx" gives "Letter.docx". A blank fileExtension is set to ".docx" first. An empty
-        /// title returns a full TEMP path ending in "(No Subject)" plus the extension, not a bare
-        /// name.
+        /// title gives "(No Subject)" plus the extension.
         /// </summary>
         public string GetSafeFilenameForMessage(String SanitizedTitle)
         {
@@ -1209,7 +1208,7 @@ namespace TorveRio.WordPlugin
             if (String.IsNullOrEmpty(SanitizedTitle))
             {
                 strTitle = "(No Subject)";
-                SanitizedTitle = System.IO.Path.Combine(GetEnvTempDir(), String.Format("{0}" + fileExtension, strTitle));
+                SanitizedTitle = String.Format("{0}" + fileExtension, strTitle);
 
                 return SanitizedTitle;
             }

@@ -79,21 +79,24 @@ RETURNS TABLE (Value varchar, ProfileId int, FName varchar, ClassName varchar, C
   WHERE P.EntityID = $1 AND COALESCE(P.DeleteFlag, 0) <> 1 AND R.RollodexMethodTypeID IN (101, 102) AND lower(R.Value) = lower($2)
   ORDER BY P.ProfileID, L.ProfileClassID $$;
 
--- The profile that an id of this class type stands for: a client ('C'), contact ('K'), individual ('I') or prospect ('PR')
--- itself, or the client of a policy ('P') or of a claim ('CL').
+-- The profile that an id of this kind stands for, with the class code the add-in reads: a client ('C'), contact ('K' or
+-- 'CONTACT'), individual ('I', 'INDIVIDUAL' or 'PROSPECTINDIVIDUAL') or prospect ('PR' or 'PROSPECT') itself, or the client
+-- of a policy ('P', 'POLICY' or 'SUBMISSION') or of a claim ('CL' or 'CLAIM').
 CREATE FUNCTION sSearch_ProfileDetails(EntityID int, ProfileID int, ProfileType varchar)
 RETURNS TABLE (ProfileId int, FName varchar, ClassName varchar, ClassType varchar) LANGUAGE sql STABLE AS $$
+  WITH T (Code) AS (SELECT CASE upper($3) WHEN 'CONTACT' THEN 'K' WHEN 'INDIVIDUAL' THEN 'I' WHEN 'PROSPECTINDIVIDUAL' THEN 'I'
+    WHEN 'PROSPECT' THEN 'PR' WHEN 'POLICY' THEN 'P' WHEN 'SUBMISSION' THEN 'P' WHEN 'CLAIM' THEN 'CL' ELSE upper($3) END)
   SELECT P.ProfileID, fSYS_FullName(P.FName, P.MName, P.LName), PC.ClassName, PC.ClassType
-  FROM Profile P INNER JOIN ProfileClassLookup L ON L.ProfileID = P.ProfileID INNER JOIN ProfileClass PC ON PC.ProfileClassID = L.ProfileClassID
-  WHERE P.EntityID = $1 AND P.ProfileID = $2 AND upper(PC.ClassType) = upper($3)
+  FROM T, Profile P INNER JOIN ProfileClassLookup L ON L.ProfileID = P.ProfileID INNER JOIN ProfileClass PC ON PC.ProfileClassID = L.ProfileClassID
+  WHERE P.EntityID = $1 AND P.ProfileID = $2 AND upper(PC.ClassType) = T.Code
   UNION ALL
   SELECT P.ProfileID, fSYS_FullName(P.FName, P.MName, P.LName), 'Policy', 'P'
-  FROM Policy PO INNER JOIN Profile P ON P.ProfileID = PO.ProfileID
-  WHERE P.EntityID = $1 AND PO.PolicyID = $2 AND upper($3) = 'P'
+  FROM T, Policy PO INNER JOIN Profile P ON P.ProfileID = PO.ProfileID
+  WHERE P.EntityID = $1 AND PO.PolicyID = $2 AND T.Code = 'P'
   UNION ALL
   SELECT P.ProfileID, fSYS_FullName(P.FName, P.MName, P.LName), 'Claim', 'CL'
-  FROM PolClaim C INNER JOIN Policy PO ON PO.PolicyID = C.PolicyID INNER JOIN Profile P ON P.ProfileID = PO.ProfileID
-  WHERE P.EntityID = $1 AND C.PolClaimID = $2 AND upper($3) = 'CL' $$;
+  FROM T, PolClaim C INNER JOIN Policy PO ON PO.PolicyID = C.PolicyID INNER JOIN Profile P ON P.ProfileID = PO.ProfileID
+  WHERE P.EntityID = $1 AND C.PolClaimID = $2 AND T.Code = 'CL' $$;
 
 -- The clients of the entity that the employee may see (any, for employee 0) whose name, sort name, company, code or
 -- e-mail address holds the key, without case.

@@ -57,10 +57,20 @@ namespace WordHost
       RefreshWindow();
     }
 
-    /// <summary>Runs a command, then shows what it changed: ribbon, documents and task panes.</summary>
+    /// <summary>
+    /// Runs a command, then shows what it changed: ribbon, documents and task panes. As in Word, an exception that a command
+    /// lets out ends that command only; it is printed on standard error.
+    /// </summary>
     private void Run(Action command)
     {
-      command();
+      try
+      {
+        command();
+      }
+      catch (Exception e)
+      {
+        Console.Error.WriteLine(e);
+      }
       RefreshWindow();
     }
 

@@ -75,6 +75,10 @@ namespace Backend.Tests
       Assert.Equal((101, "P"), Ann(c => c.ProfileSearch(1, 301, "P")).Select(r => (r.ProfileId, r.ProfileClassType)).Single());
       Assert.Equal("Client", Ann(c => c.ProfileSearch(1, 101, "C")).Single().ProfileClassName);
       Assert.Empty(Ann(c => c.ProfileSearch(1, 101, "K")));
+      // The add-in looks its documents' owners up by the names its search dialog gives their kinds.
+      Assert.Equal(new[] { "101:P", "101:CL", "105:I", "201:PR", "201:P", "203:I" }, new[] { (301, "POLICY"), (401, "CLAIM"), (105, "INDIVIDUAL"),
+        (201, "PROSPECT"), (302, "SUBMISSION"), (203, "PROSPECTINDIVIDUAL") }.Select(t => Ann(c => c.ProfileSearch(1, t.Item1, t.Item2)).Single())
+        .Select(r => r.ProfileId + ":" + r.ProfileClassType));
     }
 
     [Fact]

@@ -221,11 +221,11 @@ namespace Backend.Tests
     }
 
     [UiFact]
-    public void OpeningADocumentWithInputTagsAsksForTheirValuesAndClosingItChangedSavesItToTorveRio()
+    public void OpeningADocumentWithInputTagsAsksForTheirValuesAndClosingItChangedSavesItToItsPolicy()
     {
       var file = Path.Combine(Temp, "tags.docx");
-      File.WriteAllText(file, @"<document><property name=""IsTorveRio"" type=""2"">true</property><property name=""PXE_OWNERID"" type=""1"">101</property>
-        <property name=""PXE_DOCTYPE"" type=""4"">C</property><text>Note: &lt;&lt;Agent Note&gt;&gt;</text></document>");
+      File.WriteAllText(file, @"<document><property name=""IsTorveRio"" type=""2"">true</property><property name=""PXE_OWNERID"" type=""1"">301</property>
+        <property name=""PXE_DOCTYPE"" type=""4"">POLICY</property><text>Note: &lt;&lt;Agent Note&gt;&gt;</text></document>");
       Answering(form =>
       {
         form.Controls["txtValue0"].Text = "call Monday";
@@ -239,13 +239,15 @@ namespace Backend.Tests
       {
         if (form is CategoryDialog)
         {
-          SaveCategorized(form, "Tagged", 0);
+          SaveCategorized(form, "", 0);
           return;
         }
         form.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick();
       }, () => Assert.False(app.ActiveDocument.Close()));
       Assert.Equal(new[] { "TorveRio", "Save To TorveRio" }, shown);
-      Assert.Equal("Tagged.docx", Listed(101, 1).Filename);
+      // Filed under the policy it was saved under before, with no file name given.
+      Assert.Equal("(No Subject).docx", Listed(101, 1).Filename);
+      Assert.Equal("3:101:301", db.ExecuteScalar(new SqlCommand("SELECT ObjectTypeID || ':' || OwnerID || ':' || RefID FROM TFDocument WHERE TFDocumentID = " + DocID)));
       Assert.Contains("<text>Note: call Monday</text>", File.ReadAllText(Path.Combine(Store, "TFile", DocID)));
     }
   }
