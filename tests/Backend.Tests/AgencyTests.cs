@@ -93,10 +93,10 @@ namespace Backend.Tests
       Assert.False(Call(a => a.CheckLEPermissions(1, 1, 12, "agencysvc")));
       Assert.False(Call(a => a.CheckLEPermissions(2, 1, 11, "agencysvc")));
 
-      var printed = new System.Data.SqlClient.SqlCommand("SELECT LastPrintedDt FROM TFDocument WHERE TFDocumentID = 40");
-      Assert.IsType<DBNull>(database.ExecuteScalar(printed));
+      const string printed = "SELECT LastPrintedDt FROM TFDocument WHERE TFDocumentID = 40";
+      Assert.IsType<DBNull>(database.Scalar(printed));
       BackEnd.Call<IAgency>("Agency", Ann, a => a.UpdateDocPrintDate(40, DateTime.Now));
-      Assert.IsType<DateTime>(database.ExecuteScalar(printed));
+      Assert.IsType<DateTime>(database.Scalar(printed));
     }
   }
 }

@@ -135,7 +135,7 @@ namespace Backend.Tests
         Code = "BETA01", ProfileTypeID = 2, Email = "office@beta.example", EmailDescription = "Office", AllowAutoAdd = true };
       Assert.True(Ann(c => c.CreateNewClient(profile)));
       // No date of birth was given: none is stored.
-      Assert.Equal(DBNull.Value, database.ExecuteScalar(new System.Data.SqlClient.SqlCommand("SELECT DOB FROM Profile WHERE Code = 'BETA01'")));
+      Assert.Equal(DBNull.Value, database.Scalar("SELECT DOB FROM Profile WHERE Code = 'BETA01'"));
       var found = Ann(c => c.SimpleSearch(1, "beta builders")).Single();
       Assert.Equal(("BETA01", "Personal", "Active"), (found.ClientId, found.ClientType, found.Status));
       var email = Ann(c => c.EmailSearch(1, "office@beta.example")).Single();

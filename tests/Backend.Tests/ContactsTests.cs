@@ -28,7 +28,7 @@ namespace Backend.Tests
           (401, 101, 'ivy@acme.example', NULL), (402, 101, 'ned@green.example', NULL), (402, 2, '5556667777', NULL);");
     }
 
-    private object BirthDate(int profileId) => database.ExecuteScalar(new System.Data.SqlClient.SqlCommand($"SELECT DOB FROM Profile WHERE ProfileID = {profileId}"));
+    private object BirthDate(int profileId) => database.Scalar($"SELECT DOB FROM Profile WHERE ProfileID = {profileId}");
 
     private static T Contacts<T>(Func<IContacts, T> call) => BackEnd.Call("Contacts", @"crmcontacts\ann", call);
 

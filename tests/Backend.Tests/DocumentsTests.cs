@@ -65,7 +65,7 @@ namespace Backend.Tests
       }
       Assert.Equal(1000, chunk.Contents.Length);
       Assert.Equal(lease, contents.ToArray());
-      Assert.Equal(11, database.ExecuteScalar(new System.Data.SqlClient.SqlCommand("SELECT LockedByEmployeeID FROM TFDocument WHERE TFDocumentID = 1")));
+      Assert.Equal(11, database.Scalar("SELECT LockedByEmployeeID FROM TFDocument WHERE TFDocumentID = 1"));
       var fault = Assert.Throws<FaultException<PxeServiceFault>>(() => Call("bob", d => d.GetDocumentContents(1, 1, false, 12, true, "", 0, 1000, false)));
       Assert.Contains("Unable to obtain lock", fault.Detail.Reason);
     }

@@ -22,11 +22,11 @@ namespace Backend.Tests
       BackEnd.Call<ISession>("Session", @"hostagency\ann", s => s.EndMySession());
       var key = BackEnd.SessionKey;
       Assert.NotNull(key);
-      Assert.Equal(1L, sys.ExecuteScalar(new System.Data.SqlClient.SqlCommand($"SELECT COUNT(*) FROM PxeSession WHERE SessionKey = '{key}'")));
+      Assert.Equal(1L, sys.Scalar($"SELECT COUNT(*) FROM PxeSession WHERE SessionKey = '{key}'"));
       BackEnd.Call<ISession>("Session", @"hostagency\ann", s => s.EndMySession(), sessionKey: key);
-      Assert.Equal(0L, sys.ExecuteScalar(new System.Data.SqlClient.SqlCommand($"SELECT COUNT(*) FROM PxeSession WHERE SessionKey = '{key}'")));
-      Assert.Equal(2L, sys.ExecuteScalar(new System.Data.SqlClient.SqlCommand(
-        "SELECT COUNT(*) FROM LOGRequest Q INNER JOIN LOGResponse R ON R.LOGRequestID = Q.LOGRequestID WHERE Q.AgencyName = 'hostagency'")));
+      Assert.Equal(0L, sys.Scalar($"SELECT COUNT(*) FROM PxeSession WHERE SessionKey = '{key}'"));
+      Assert.Equal(2L, sys.Scalar(
+        "SELECT COUNT(*) FROM LOGRequest Q INNER JOIN LOGResponse R ON R.LOGRequestID = Q.LOGRequestID WHERE Q.AgencyName = 'hostagency'"));
     }
 
     [Fact]
@@ -38,7 +38,7 @@ namespace Backend.Tests
       Assert.ThrowsAny<FaultException>(() => BackEnd.Call<ISession>("Session", @"hostagency\ann", s => s.EndMySession(), password: "wrong"));
       Assert.ThrowsAny<FaultException>(() => BackEnd.Call<ISession>("Session", @"noagency\ann", s => s.EndMySession()));
       Assert.ThrowsAny<FaultException>(() => BackEnd.Call<ISession>("Session", "ann", s => s.EndMySession()));
-      Assert.Equal(3L, sys.ExecuteScalar(new System.Data.SqlClient.SqlCommand("SELECT COUNT(*) FROM LOGBadRequest")));
+      Assert.Equal(3L, sys.Scalar("SELECT COUNT(*) FROM LOGBadRequest"));
     }
 
     [Fact]

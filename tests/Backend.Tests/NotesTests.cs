@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Linq;
 using PxeServices.Crm;
 using SISNetUtilities;
@@ -30,16 +29,14 @@ namespace Backend.Tests
     private static int Add(Note note, params int[] employees) =>
       BackEnd.Call<INotes, int>("Notes", Ann, n => n.InsertNoteWIDs(1, 3, 0, 0, note, employees.ToList()));
 
-    private static object Scalar(CDatabase db, string sql) => db.ExecuteScalar(new SqlCommand(sql));
-
     [Fact]
     public void InsertNoteAddsANoteToAClient()
     {
       var db = Agency();
       var id = BackEnd.Call<INotes, int>("Notes", Ann, n => n.InsertNote(1, 3, 99, 0, new Note { Title = "Renewal", Text = "Call about it" }));
-      Assert.Equal("3:3:9:Renewal", Scalar(db, $"SELECT OwnerID || ':' || RefID || ':' || NoteTypeID || ':' || SubTitle FROM NotesHeader WHERE NoteID = {id}"));
-      Assert.Equal("6:Call about it", Scalar(db, $"SELECT string_agg(NoteActionTypeID || ':' || Content, ' ') FROM NoteHistory WHERE NoteID = {id}"));
-      Assert.Equal("11:0", Scalar(db, $"SELECT EmployeeID || ':' || AppointmentID FROM NoteAssignedEmployees WHERE NoteID = {id}"));
+      Assert.Equal("3:3:9:Renewal", db.Scalar($"SELECT OwnerID || ':' || RefID || ':' || NoteTypeID || ':' || SubTitle FROM NotesHeader WHERE NoteID = {id}"));
+      Assert.Equal("6:Call about it", db.Scalar($"SELECT string_agg(NoteActionTypeID || ':' || Content, ' ') FROM NoteHistory WHERE NoteID = {id}"));
+      Assert.Equal("11:0", db.Scalar($"SELECT EmployeeID || ':' || AppointmentID FROM NoteAssignedEmployees WHERE NoteID = {id}"));
     }
 
     [Fact]
@@ -55,12 +52,12 @@ namespace Backend.Tests
       yearly.RecurrenceYearlyInterval = "15";
       yearly.RecurrenceYearlyMonth = "3";
       var ids = new[] { daily, weekly, yearly }.Select(n => Add(n, 11, 12)).ToArray();
-      Assert.Equal("11:1:0:0:0:2 12:1:0:0:0:2 11:2:10:0:0:1 12:2:10:0:0:1 11:4:0:15:3:0 12:4:0:15:3:0", Scalar(db,
+      Assert.Equal("11:1:0:0:0:2 12:1:0:0:0:2 11:2:10:0:0:1 12:2:10:0:0:1 11:4:0:15:3:0 12:4:0:15:3:0", db.Scalar(
         @"SELECT string_agg(A.OwnerEmployeeID || ':' || R.PatternCde || ':' || R.DayFlags || ':' || R.DayNo || ':' || R.MonthNo || ':' || R.Every,
           ' ' ORDER BY R.RecurrenceID) FROM Recurrence R INNER JOIN Appointment A ON A.AppointmentID = R.AppointmentID WHERE A.CreatedBy = 11"));
-      Assert.Equal(6L, Scalar(db, "SELECT COUNT(DISTINCT AppointmentID) FROM NoteAssignedEmployees WHERE AppointmentID > 0"));
+      Assert.Equal(6L, db.Scalar("SELECT COUNT(DISTINCT AppointmentID) FROM NoteAssignedEmployees WHERE AppointmentID > 0"));
       // The yearly text names the month.
-      Assert.Contains(" 15 of 3, Ending ", (string)Scalar(db, $"SELECT Content FROM NoteHistory WHERE NoteID = {ids[2]} AND NoteActionTypeID = 3"));
+      Assert.Contains(" 15 of 3, Ending ", (string)db.Scalar($"SELECT Content FROM NoteHistory WHERE NoteID = {ids[2]} AND NoteActionTypeID = 3"));
     }
 
     [Fact]

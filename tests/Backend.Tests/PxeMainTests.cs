@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using PxeMain;
@@ -70,8 +69,6 @@ namespace Backend.Tests
       Server = BackEnd.StartPxeMain();
     }
 
-    public object Scalar(string sql) => Database.ExecuteScalar(new SqlCommand(sql));
-
     public void Dispose() => Server.Stop();
   }
 
@@ -124,7 +121,7 @@ namespace Backend.Tests
       api.ModifyTemplate(1, 11, 7, "Renewal", 0, "plugin", "", ".docx");
       Assert.Equal(7, api.GetTemplate(1, "Renewal")[1]);
       api.UpdateDocPrintDate(601, DateTime.Now);
-      Assert.IsType<DateTime>(standIn.Scalar("SELECT LastPrintedDt FROM TFDocument WHERE TFDocumentID = 601"));
+      Assert.IsType<DateTime>(standIn.Database.Scalar("SELECT LastPrintedDt FROM TFDocument WHERE TFDocumentID = 601"));
     }
 
     [Fact]
@@ -141,7 +138,7 @@ namespace Backend.Tests
       Assert.True(id > 0);
       Assert.True(api.SetAttachmentCount(id, 2));
       Assert.True(api.AssignCategory(id, 2));
-      Assert.Equal("2:2", standIn.Scalar($"SELECT AttachmentCount || ':' || TFCategoryID FROM TFDocument WHERE TFDocumentID = {id}"));
+      Assert.Equal("2:2", standIn.Database.Scalar($"SELECT AttachmentCount || ':' || TFCategoryID FROM TFDocument WHERE TFDocumentID = {id}"));
 
       var listed = api.GetDocumentList(1, 105, "I", "2000-01-01", "2100-01-01", false, 2).Single();
       Assert.Equal((id, "Claim form", "claim.pdf", "Correspondence", "Ann Archer"),
@@ -205,9 +202,9 @@ namespace Backend.Tests
       var note = new Note { Title = "Renewal call", Text = "Call Acme", Reminder = true, ReminderStart = start, ReminderEnd = start.AddDays(1),
         RecurrenceType = "None", RecurrenceDailyEvery = "1" };
       var id = api.InsertNoteWIDs(1, 101, 0, 0, note, new List<int> { 11 });
-      Assert.Equal("101:Renewal call", standIn.Scalar($"SELECT OwnerID || ':' || SubTitle FROM NotesHeader WHERE NoteID = {id}"));
+      Assert.Equal("101:Renewal call", standIn.Database.Scalar($"SELECT OwnerID || ':' || SubTitle FROM NotesHeader WHERE NoteID = {id}"));
       var appointment = api.GetEmployeeAppointments(DateTime.Today, DateTime.Today.AddDays(30), false).Single();
-      Assert.Equal((standIn.Scalar($"SELECT AppointmentID FROM NoteAssignedEmployees WHERE NoteID = {id}"), start, (short)11),
+      Assert.Equal((standIn.Database.Scalar($"SELECT AppointmentID FROM NoteAssignedEmployees WHERE NoteID = {id}"), start, (short)11),
         ((object)appointment.AppointmentId, appointment.StartDt, appointment.OwnerEmployeeId));
     }
   }

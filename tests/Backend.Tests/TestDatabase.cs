@@ -32,6 +32,8 @@ namespace Backend.Tests
 
     public static void Execute(this CDatabase database, string sql) => database.ExecuteNonQuery(new SqlCommand(sql));
 
+    public static object Scalar(this CDatabase database, string sql) => database.ExecuteScalar(new SqlCommand(sql));
+
     private static string Env(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
 
     private static string FindRoot()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
@@ -176,7 +175,7 @@ namespace Backend.Tests
       Assert.Equal(301, addIn.GetDocumentOwner());
 
       Assert.True(app.ActiveDocument.PrintOut());
-      Assert.IsType<DateTime>(db.ExecuteScalar(new SqlCommand("SELECT LastPrintedDt FROM TFDocument WHERE TFDocumentID = " + DocID)));
+      Assert.IsType<DateTime>(db.Scalar("SELECT LastPrintedDt FROM TFDocument WHERE TFDocumentID = " + DocID));
 
       shown.Clear();
       app.ActiveDocument.Text = "Moved";
@@ -210,7 +209,7 @@ namespace Backend.Tests
       Assert.Equal(new[] { "Save As TorveRio Letter Template" }, shown);
       var template = Path.Combine(Store, "Templates", "001", "Renewal.docx");
       Assert.Equal(File.ReadAllBytes(Path.Combine(Temp, "Renewal.docx")), File.ReadAllBytes(template));
-      Func<object> row = () => db.ExecuteScalar(new SqlCommand("SELECT string_agg(CONCAT_WS(':', EntityID, EmployeeID, LECategoryID, Description), ';') FROM LETemplate"));
+      Func<object> row = () => db.Scalar("SELECT string_agg(CONCAT_WS(':', EntityID, EmployeeID, LECategoryID, Description), ';') FROM LETemplate");
       Assert.Equal("1:11:7:Renewal", row());
 
       app.ActiveDocument.Text = "Dear <<Client Name>>, welcome back.";
@@ -247,7 +246,7 @@ namespace Backend.Tests
       Assert.Equal(new[] { "TorveRio", "Save To TorveRio" }, shown);
       // Filed under the policy it was saved under before, with no file name given.
       Assert.Equal("(No Subject).docx", Listed(101, 1).Filename);
-      Assert.Equal("3:101:301", db.ExecuteScalar(new SqlCommand("SELECT ObjectTypeID || ':' || OwnerID || ':' || RefID FROM TFDocument WHERE TFDocumentID = " + DocID)));
+      Assert.Equal("3:101:301", db.Scalar("SELECT ObjectTypeID || ':' || OwnerID || ':' || RefID FROM TFDocument WHERE TFDocumentID = " + DocID));
       Assert.Contains("<text>Note: call Monday</text>", File.ReadAllText(Path.Combine(Store, "TFile", DocID)));
     }
   }
