@@ -70,6 +70,12 @@ CREATE FUNCTION fCLN_CommentLogo(Level varchar, RefID int) RETURNS varchar LANGU
 CREATE FUNCTION fCLN_Rollodex(ProfileID int, RollodexMethodTypeID int) RETURNS TABLE (Value varchar, Ext int) LANGUAGE sql STABLE AS $$
   SELECT R.Value, R.Ext FROM RollodexMethod R WHERE R.ProfileID = $1 AND R.RollodexMethodTypeID = $2 ORDER BY R.RollodexMethodID LIMIT 1 $$;
 
+-- Whether the profile's name, sort name, company, code or e-mail address holds the key, without case.
+CREATE FUNCTION fCLN_ProfileHasKey(P Profile, SearchKey varchar) RETURNS boolean LANGUAGE sql STABLE AS $$
+  SELECT fSYS_FullName($1.FName, $1.MName, $1.LName) ILIKE '%' || $2 || '%' OR $1.SortName ILIKE '%' || $2 || '%'
+    OR $1.CompanyName ILIKE '%' || $2 || '%' OR $1.Code ILIKE '%' || $2 || '%'
+    OR EXISTS (SELECT 1 FROM RollodexMethod R WHERE R.ProfileID = $1.ProfileID AND R.RollodexMethodTypeID IN (101, 102) AND R.Value ILIKE '%' || $2 || '%') $$;
+
 -- The profiles of the entity that have this e-mail address (compared without case), once for each class they have.
 CREATE FUNCTION sSearch_Email(EntityID int, SearchKey varchar)
 RETURNS TABLE (Value varchar, ProfileId int, FName varchar, ClassName varchar, ClassType varchar, AllowAutoAdd smallint) LANGUAGE sql STABLE AS $$
@@ -110,9 +116,7 @@ RETURNS TABLE (ClientName varchar, ProfileId int, SortName varchar, SecondaryNam
     LEFT JOIN ClientStatus S ON S.ClientStatusID = C.ClientStatusID
     LEFT JOIN LATERAL (SELECT * FROM Address A WHERE A.ProfileID = P.ProfileID AND A.AddressTypeID = 1 ORDER BY A.AddressID LIMIT 1) A ON true
   WHERE P.EntityID = $1 AND COALESCE(P.DeleteFlag, 0) <> 1 AND (fSYS_UserPermission($1, $3, P.ProfileID, NULL) = 1 OR $3 = 0)
-    AND (fSYS_FullName(P.FName, P.MName, P.LName) ILIKE '%' || $2 || '%' OR P.SortName ILIKE '%' || $2 || '%'
-      OR P.CompanyName ILIKE '%' || $2 || '%' OR P.Code ILIKE '%' || $2 || '%'
-      OR EXISTS (SELECT 1 FROM RollodexMethod R WHERE R.ProfileID = P.ProfileID AND R.RollodexMethodTypeID IN (101, 102) AND R.Value ILIKE '%' || $2 || '%'))
+    AND fCLN_ProfileHasKey(P, $2)
   ORDER BY P.SortName, P.ProfileID $$;
 
 -- The prospects of the entity found as sSearch_ClientSimple finds clients.
@@ -126,9 +130,7 @@ RETURNS TABLE (ProspectName varchar, ProfileId int, SortName varchar, SecondaryN
     LEFT JOIN ClientStatus S ON S.ClientStatusID = R.ClientStatusID
     LEFT JOIN LATERAL (SELECT * FROM Address A WHERE A.ProfileID = P.ProfileID AND A.AddressTypeID = 1 ORDER BY A.AddressID LIMIT 1) A ON true
   WHERE P.EntityID = $1 AND COALESCE(P.DeleteFlag, 0) <> 1 AND (fSYS_UserPermission($1, $3, P.ProfileID, NULL) = 1 OR $3 = 0)
-    AND (fSYS_FullName(P.FName, P.MName, P.LName) ILIKE '%' || $2 || '%' OR P.SortName ILIKE '%' || $2 || '%'
-      OR P.CompanyName ILIKE '%' || $2 || '%' OR P.Code ILIKE '%' || $2 || '%'
-      OR EXISTS (SELECT 1 FROM RollodexMethod M WHERE M.ProfileID = P.ProfileID AND M.RollodexMethodTypeID IN (101, 102) AND M.Value ILIKE '%' || $2 || '%'))
+    AND fCLN_ProfileHasKey(P, $2)
   ORDER BY P.SortName, P.ProfileID $$;
 
 -- A client of the entity, if the employee may see it (any, for employee 0), in seven result sets: (1) profile with
@@ -378,9 +380,7 @@ RETURNS TABLE (ContactName varchar, IDType varchar, ProfileId int, SortName varc
   FROM Profile P INNER JOIN Contact K ON K.ProfileID = P.ProfileID LEFT JOIN ProfileType PT ON PT.ProfileTypeID = K.ProfileTypeID
     LEFT JOIN LATERAL (SELECT * FROM Address A WHERE A.ProfileID = P.ProfileID AND A.AddressTypeID = 1 ORDER BY A.AddressID LIMIT 1) A ON true
   WHERE P.EntityID = $1 AND COALESCE(P.DeleteFlag, 0) <> 1 AND (fSYS_UserPermission($1, $3, P.ProfileID, NULL) = 1 OR $3 = 0)
-    AND (fSYS_FullName(P.FName, P.MName, P.LName) ILIKE '%' || $2 || '%' OR P.SortName ILIKE '%' || $2 || '%'
-      OR P.CompanyName ILIKE '%' || $2 || '%' OR P.Code ILIKE '%' || $2 || '%'
-      OR EXISTS (SELECT 1 FROM RollodexMethod R WHERE R.ProfileID = P.ProfileID AND R.RollodexMethodTypeID IN (101, 102) AND R.Value ILIKE '%' || $2 || '%'))
+    AND fCLN_ProfileHasKey(P, $2)
   ORDER BY P.SortName, P.ProfileID $$;
 
 -- The individuals of the entity (as vSEARCH_Individual gives them) found as sSearch_ClientSimple finds clients.
