@@ -371,7 +371,7 @@ namespace TorveRio.WordPlugin
 
             int s_ProfileID = (int)gridResults.CurrentRow.Cells["ProfileID"].Value;
 
-            if (cbSearchType.SelectedIndex <= 2)
+            if (cbSearchType.SelectedIndex <= 3)
             {
                 // For these types, the profile ID is passed both as the record and as the profile.
                 xePlugin.OpenClientFromSearch(s_ProfileID, cbSearchType.SelectedIndex, s_ProfileID);
