@@ -1205,6 +1205,9 @@ namespace PXEPluginClient {
                 tmpResult2.Wait();
                 string tmpResult3 = tmpResult2.Result;
                 result = JsonConvert.DeserializeObject<ApiResponse>(tmpResult3);
+            } else {
+                // carry the failing status code back to the caller
+                result = new ApiResponse { StatusCode = tmpResult.StatusCode };
             }
 
             return result;
