@@ -36,9 +36,9 @@ namespace PxeServices.Insurance.Policy.XSet
                 {
                     var xset = new APTRRow();
                     xset.XSetID = reader.GetInt32(xsetIDCol); 
-                    // Unlike the other loaders, ParentXSETID is read with the non-nullable
-                    // GetInt32 here, so a row with a NULL parent throws and aborts the whole load.
-                    xset.ParentXSETID = reader.GetInt32(parentXSETIDCol); 
+                    // A NULL parent is allowed and leaves ParentXSETID at its default.
+                    if (!reader.IsDBNull(parentXSETIDCol))
+                        xset.ParentXSETID = reader.GetInt32(parentXSETIDCol); 
                     xset.LinkInd = reader.GetNullableInt32(linkIndCol); 
                     xset.MailingCounty = reader.GetDefaultableString(mailingCountyCol); 
                     xset.InsuredAge = reader.GetNullableInt32(insuredAgeCol); 

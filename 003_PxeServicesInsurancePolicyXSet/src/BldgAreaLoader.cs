@@ -35,9 +35,9 @@ namespace PxeServices.Insurance.Policy.XSet
                 {
                     BldgAreaRow row = new BldgAreaRow();
                     row.XSetID = dr.GetInt32(colXSetID);
-                    // Here ParentXSETID is read with plain GetInt32, so a NULL parent in this
-                    // table throws and ends the load.
-                    row.ParentXSETID = dr.GetInt32(colParentXSETID);
+                    // A NULL parent is allowed and leaves ParentXSETID at its default.
+                    if (!dr.IsDBNull(colParentXSETID))
+                        row.ParentXSETID = dr.GetInt32(colParentXSETID);
                     row.LinkInd = dr.GetNullableInt32(colLinkInd);
                     row.BldgType = dr.GetDefaultableString(colBldgType);
                     row.Area = dr.GetNullableInt32(colArea);

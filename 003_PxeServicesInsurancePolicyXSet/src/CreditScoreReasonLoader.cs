@@ -36,10 +36,11 @@ namespace PxeServices.Insurance.Policy.XSet
         while (dataReader.Read())
         {
           CreditScoreReasonRow rowData = new CreditScoreReasonRow();
-          // Both XSetID and ParentXSETID are read as plain Int32 here, so a NULL in either throws;
-          // the other loaders let the parent be null.
+          // XSetID is read as plain Int32, so a NULL there throws; as in the other loaders the
+          // parent may be null, which leaves ParentXSETID at its default.
           rowData.XSetID = dataReader.GetInt32(xsetID);
-          rowData.ParentXSETID = dataReader.GetInt32(parentXSETID);
+          if (!dataReader.IsDBNull(parentXSETID))
+            rowData.ParentXSETID = dataReader.GetInt32(parentXSETID);
           rowData.LinkInd = dataReader.GetNullableInt32(linkInd);
           rowData.ReasonCd = dataReader.GetDefaultableString(reasonCd);
           rowData.ReasonDesc = dataReader.GetDefaultableString(reasonDesc);

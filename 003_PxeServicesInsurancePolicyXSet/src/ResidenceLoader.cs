@@ -52,10 +52,11 @@ namespace PxeServices.Insurance.Policy.XSet
                 while (dataReader.Read())
                 {
                     ResidenceRow xsetResidenceRow = new ResidenceRow();
-                    // XSetID and ParentXSETID are read with GetInt32, so a NULL in either column
-                    // fails the whole load; every other column tolerates NULL.
+                    // XSetID is read with GetInt32, so a NULL there fails the whole load. A NULL
+                    // parent leaves ParentXSETID at its default; every other column tolerates NULL.
                     xsetResidenceRow.XSetID = dataReader.GetInt32(ordinalXSETID);
-                    xsetResidenceRow.ParentXSETID = dataReader.GetInt32(ordinalParentXSETID);
+                    if (!dataReader.IsDBNull(ordinalParentXSETID))
+                        xsetResidenceRow.ParentXSETID = dataReader.GetInt32(ordinalParentXSETID);
                     xsetResidenceRow.LinkInd = dataReader.GetNullableInt32(ordinalLinkInd);
                     xsetResidenceRow.ResdTcd = dataReader.GetDefaultableString(ordinalResdTcd);
                     xsetResidenceRow.ResdOwnLeaseCd = dataReader.GetDefaultableString(ordinalResdOwnLeaseCd);
