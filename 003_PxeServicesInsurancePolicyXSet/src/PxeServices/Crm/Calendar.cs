@@ -199,7 +199,7 @@ namespace PxeServices.Crm
 				appointment.ReminderCde = clsReader.GetInt16(iReminderCdeOrd);
 				appointment.ReminderValue = clsReader.GetInt32(iReminderValueOrd);
 				// GetDateTime throws on a database null, so the procedures must always return a
-				// value for this column and for DeletedDt.
+				// value for this column.
 				appointment.LastRemindedDt = clsReader.GetDateTime(iLastReminderedDtOrd);
 				appointment.Title = clsReader.GetString(iTitleOrd);
 				if (!clsReader.IsDBNull(iDescriptionOrd))
@@ -216,9 +216,12 @@ namespace PxeServices.Crm
 				{
 					appointment.DeletedByEmployeeId = clsReader.GetInt32(iDeletedByOrd);
 				}
-				// Unlike DeletedBy this is read without a null check, so rows that were never
-				// deleted still need a non-null value here.
-				appointment.DeletedDt = clsReader.GetDateTime(iDeletedDtOrd);
+				// Like DeletedBy this is only read when present, since rows that were never
+				// deleted hold a null here.
+				if (!clsReader.IsDBNull(iDeletedDtOrd))
+				{
+					appointment.DeletedDt = clsReader.GetDateTime(iDeletedDtOrd);
+				}
 				// The boolean column is stored as a byte flag, 1 for a meeting and 0 otherwise.
 				appointment.MeetingInd = clsReader.GetBoolean(iMeetingIndOrd) ? (byte)1 : (byte)0;
 				if (!clsReader.IsDBNull(iLocationOrd))
