@@ -575,19 +575,19 @@ namespace PxeServices.Crm
                   case (byte)1:
                      cirec.ProfileId = sqlReader.GetDefaultableInt32(iProfileOrdinal);
                      cirec.FullName = sqlReader.GetDefaultableString(iFullNameOrdinal);
-                     cirec.PrimaryPhone = sqlReader.GetDefaultableString(iValueOrdinal) + Convert.ToString(sqlReader.GetDefaultableInt32(iExtOrdinal));
+                     cirec.PrimaryPhone = AppendImportExt(sqlReader.GetDefaultableString(iValueOrdinal), sqlReader.GetDefaultableInt32(iExtOrdinal));
                      hasContent = true;
                      break;
                   case (byte)2:
                      cirec.ProfileId = sqlReader.GetDefaultableInt32(iProfileOrdinal);
                      cirec.FullName = sqlReader.GetDefaultableString(iFullNameOrdinal);
-                     cirec.BuisnessPhone = sqlReader.GetDefaultableString(iValueOrdinal) + Convert.ToString(sqlReader.GetDefaultableInt32(iExtOrdinal));
+                     cirec.BuisnessPhone = AppendImportExt(sqlReader.GetDefaultableString(iValueOrdinal), sqlReader.GetDefaultableInt32(iExtOrdinal));
                      hasContent = true;
                      break;
                   case (byte)3:
                      cirec.ProfileId = sqlReader.GetDefaultableInt32(iProfileOrdinal);
                      cirec.FullName = sqlReader.GetDefaultableString(iFullNameOrdinal);
-                     cirec.Fax = sqlReader.GetDefaultableString(iValueOrdinal) + Convert.ToString(sqlReader.GetDefaultableInt32(iExtOrdinal));
+                     cirec.Fax = AppendImportExt(sqlReader.GetDefaultableString(iValueOrdinal), sqlReader.GetDefaultableInt32(iExtOrdinal));
                      hasContent = true;
                      break;
                   case (byte)101:
@@ -625,6 +625,15 @@ namespace PxeServices.Crm
 
          return results;
 
+      }
+
+      /// <summary>
+      /// Appends " x" and the extension to an imported number, as the summaries write it. A
+      /// missing or zero extension adds nothing.
+      /// </summary>
+      internal static string AppendImportExt(string phone, int ext)
+      {
+         return ext != 0 ? phone + " x" + ext.ToString() : phone;
       }
 
       /// <summary>
@@ -1301,6 +1310,7 @@ namespace PxeServices.Crm
                }
 
             }
+            indInfo.Phone = contact;
             if (!clsReader.IsDBNull(iEmailOrdinal))
             {
                indInfo.Email = clsReader.GetString(iEmailOrdinal);
