@@ -218,10 +218,9 @@ namespace PxeServices.Crm
                             {
                                 contactImport.ProfileId = reader.GetDefaultableInt32(IDOrdinal);
                                 contactImport.FullName = reader.GetDefaultableString(fullNameOrdinal);
-                                // The extension is appended straight after the number with no
-                                // separator, and a null extension becomes "0", so "5551234" with
-                                // no extension yields "55512340".
-                                contactImport.PrimaryPhone = reader.GetDefaultableString(ValueOrdinal) + Convert.ToString(reader.GetDefaultableInt32(ExtOrdinal));
+                                // A present, nonzero extension is appended after the number with
+                                // an " x" separator.
+                                contactImport.PrimaryPhone = Clients.AppendImportExt(reader.GetDefaultableString(ValueOrdinal), reader.GetDefaultableInt32(ExtOrdinal));
                                 validContact = true;
                                 break;
                             }
@@ -229,7 +228,7 @@ namespace PxeServices.Crm
                             {
                                 contactImport.ProfileId = reader.GetDefaultableInt32(IDOrdinal);
                                 contactImport.FullName = reader.GetDefaultableString(fullNameOrdinal);
-                                contactImport.BuisnessPhone = reader.GetDefaultableString(ValueOrdinal) + Convert.ToString(reader.GetDefaultableInt32(ExtOrdinal));
+                                contactImport.BuisnessPhone = Clients.AppendImportExt(reader.GetDefaultableString(ValueOrdinal), reader.GetDefaultableInt32(ExtOrdinal));
                                 validContact = true;
                                 break;
                             }
@@ -237,7 +236,7 @@ namespace PxeServices.Crm
                             {
                                 contactImport.ProfileId = reader.GetDefaultableInt32(IDOrdinal);
                                 contactImport.FullName = reader.GetDefaultableString(fullNameOrdinal);
-                                contactImport.Fax = reader.GetDefaultableString(ValueOrdinal) + Convert.ToString(reader.GetDefaultableInt32(ExtOrdinal));
+                                contactImport.Fax = Clients.AppendImportExt(reader.GetDefaultableString(ValueOrdinal), reader.GetDefaultableInt32(ExtOrdinal));
                                 validContact = true;
                                 break;
                             }
