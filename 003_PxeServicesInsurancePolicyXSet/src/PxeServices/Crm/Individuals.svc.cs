@@ -232,22 +232,21 @@ namespace PxeServices.Crm
                         case 1:
                             result.ProfileId = reader.GetDefaultableInt32(profileIdIdx);
                             result.FullName = reader.GetDefaultableString(fullNameIdx);
-                            // The extension is appended straight after the number with no
-                            // separator. For example, Value "5551234" with Ext 12 becomes
-                            // "555123412".
-                            result.PrimaryPhone = reader.GetDefaultableString(rollodexValueIdx) + Convert.ToString(reader.GetDefaultableInt32(rollodexExtIdx));
+                            // A present, nonzero extension is appended with an " x" separator.
+                            // For example, Value "5551234" with Ext 12 becomes "5551234 x12".
+                            result.PrimaryPhone = Clients.AppendImportExt(reader.GetDefaultableString(rollodexValueIdx), reader.GetDefaultableInt32(rollodexExtIdx));
                             newVal = true;
                             break;
                         case 2:
                             result.ProfileId = reader.GetDefaultableInt32(profileIdIdx);
                             result.FullName = reader.GetDefaultableString(fullNameIdx);
-                            result.BuisnessPhone = reader.GetDefaultableString(rollodexValueIdx) + Convert.ToString(reader.GetDefaultableInt32(rollodexExtIdx));
+                            result.BuisnessPhone = Clients.AppendImportExt(reader.GetDefaultableString(rollodexValueIdx), reader.GetDefaultableInt32(rollodexExtIdx));
                             newVal = true;
                             break;
                         case 3:
                             result.ProfileId = reader.GetDefaultableInt32(profileIdIdx);
                             result.FullName = reader.GetDefaultableString(fullNameIdx);
-                            result.Fax = reader.GetDefaultableString(rollodexValueIdx) + Convert.ToString(reader.GetDefaultableInt32(rollodexExtIdx));
+                            result.Fax = Clients.AppendImportExt(reader.GetDefaultableString(rollodexValueIdx), reader.GetDefaultableInt32(rollodexExtIdx));
                             newVal = true;
                             break;
                         case 101:
