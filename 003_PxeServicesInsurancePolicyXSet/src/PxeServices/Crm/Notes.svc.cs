@@ -396,11 +396,9 @@ namespace PxeServices.Crm
                         SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = monthNo;
                         SQLCommand.Parameters.Add("@Every", System.Data.SqlDbType.TinyInt);
                         SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = every;
-                        // ToString uses the current culture, so this test recognises an unset
-                        // DateTime (0001-01-01) only where dates are written month/day/year.
-                        // Otherwise the MinValue end date goes to ToUniversalTime and is sent as
-                        // the end date.
-                        if ((!note.ReminderEnd.ToString().Contains("1/1/0001")))
+                        // An unset DateTime (0001-01-01) is recognised by comparing the date
+                        // itself, whatever the culture, and the fixed agentBasis date is sent.
+                        if (note.ReminderEnd.Date != DateTime.MinValue)
                         {
                             SQLCommand.Parameters.Add("@EndDt", System.Data.SqlDbType.DateTime);
                             SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = note.ReminderEnd.ToUniversalTime();
@@ -819,10 +817,10 @@ namespace PxeServices.Crm
                             SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = monthNo;
                             SQLCommand.Parameters.Add("@Every", System.Data.SqlDbType.TinyInt);
                             SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = every;
-                            // As in InsertNote, this recognises an unset end date only under a
-                            // month/day/year culture. When it matches, the fixed agentBasis date
-                            // is sent instead of a real end.
-                            if ((!note.ReminderEnd.ToString().Contains("1/1/0001")))
+                            // As in InsertNote, this recognises an unset end date whatever the
+                            // culture. When it matches, the fixed agentBasis date is sent instead
+                            // of a real end.
+                            if (note.ReminderEnd.Date != DateTime.MinValue)
                             {
                                 SQLCommand.Parameters.Add("@EndDt", System.Data.SqlDbType.DateTime);
                                 SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = note.ReminderEnd.ToUniversalTime();
