@@ -32,8 +32,8 @@ namespace PxeServices
 
                 //create fault object
                 ourFault = new PxeServiceFault();
-                // Reason carries the exception's full ToString text, stack trace included.
-                ourFault.Reason = error.ToString();
+                // Reason carries only the exception's message text.
+                ourFault.Reason = error.Message;
 
                 // Every wrapped error gets the same fixed reason text and the code
                 // ApplicationFault. Only Reason varies.

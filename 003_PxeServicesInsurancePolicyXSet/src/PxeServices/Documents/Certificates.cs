@@ -154,7 +154,7 @@ namespace PxeServices.Documents
             }
             catch (Exception e)
             {
-                throw new Exception("Unable to get App setting value:" + e.ToString());
+                throw new Exception("Unable to get App setting value:" + e.Message);
             }
         }
 
@@ -192,7 +192,7 @@ namespace PxeServices.Documents
             }
             catch (Exception e)
             {
-                throw new Exception("GetCertificateFormInfo: Unable to retrieve Certificate Form Information:" + e.ToString());
+                throw new Exception("GetCertificateFormInfo: Unable to retrieve Certificate Form Information:" + e.Message);
             }
         }
     }
