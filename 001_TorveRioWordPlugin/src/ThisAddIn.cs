@@ -676,7 +676,7 @@ namespace TorveRio.WordPlugin
 
                 byte[] fileBytes = System.IO.File.ReadAllBytes(docPath);
 
-                this.PluginAPI.UploadFile(currentEntity.ID, deleteString, 1, fileBytes);
+                this.PluginAPI.UploadFile(currentEntity.ID, deleteString, 0, fileBytes);
             }
             catch (Exception e)
             {

@@ -551,7 +551,7 @@ namespace PxeServices.PxeSystem {
                 throw new ArgumentException("The file name must refer to a file inside the template folder.", "filespec");
             }
 
-            if (System.IO.File.Exists(filePath))
+            if (sequence == 0 && System.IO.File.Exists(filePath))
             {
                 System.IO.File.Delete(filePath);
             }
