@@ -73,7 +73,8 @@ namespace Backend.Tests
       Directory.CreateDirectory(folder);
       var data = new byte[] { 80, 75, 3, 4, 0, 255, 13, 10 };
       BackEnd.Call<IAgency>("Agency", Ann, a => a.UploadTemplate(1, "Renewal.docx", 0, data));
-      Assert.Equal(data, File.ReadAllBytes(Path.Combine(folder, "Renewal.docx")));
+      BackEnd.Call<IAgency>("Agency", Ann, a => a.UploadTemplate(1, "Renewal.docx", 1, data));
+      Assert.Equal(data.Concat(data), File.ReadAllBytes(Path.Combine(folder, "Renewal.docx")));
       var fault = Assert.Throws<FaultException<PxeServiceFault>>(() => BackEnd.Call<IAgency>("Agency", Ann, a => a.UploadTemplate(1, "../Renewal.docx", 0, data)));
       Assert.Contains("inside the template folder", fault.Detail.Reason);
       Assert.False(File.Exists(Path.Combine(folder, "..", "Renewal.docx")));

@@ -30,7 +30,7 @@ namespace Backend.Tests
         INSERT INTO RollodexMethod (ProfileID, RollodexMethodTypeID, Value, Ext) VALUES (101, 1, '5551234567', 12), (101, 3, '5559876543', NULL),
           (101, 101, 'info@acme.example', NULL), (101, 102, 'billing@acme.example', NULL), (101, 151, 'acme.example', NULL),
           (102, 101, 'jane@doe.example', NULL), (103, 101, 'secret@hidden.example', NULL), (104, 101, 'info@acme.example', NULL),
-          (105, 101, 'wile@acme.example', NULL), (203, 101, 'zed@zenith.example', NULL);
+          (105, 101, 'wile@acme.example', NULL), (105, 1, '5550001111', 3), (203, 101, 'zed@zenith.example', NULL);
         INSERT INTO CompanyNAIC VALUES (7, 500, '12345');
         INSERT INTO Policy (PolicyID, CompanyNAICID, ProfileID, PolicyNo, Status, LOBCode, EffDt, ExpDt, Premium, Producer_EmployeeID) VALUES
           (301, 7, 101, 'CPP-301', 'Active', 'CPKGE', '2026-01-01', '2027-01-01', 2500, 11),
@@ -91,7 +91,8 @@ namespace Backend.Tests
       Assert.Equal("Call about renewal", summary.OpenItems.Single().NoteTitle);
       Assert.Equal(("CL-401", "CPP-301"), (summary.Claims.Single().ClaimNo, summary.Claims.Single().PolicyNo));
       Assert.Equal(("CPP-301", "Northwind Mutual", true), (summary.Policies.Single().PolicyNo, summary.Policies.Single().CompanyLogo, summary.Policies.Single().HasComment));
-      Assert.Equal(("Wile Coyote", "wile@acme.example"), (summary.Individuals.Single().Name, summary.Individuals.Single().Email));
+      Assert.Equal(("Wile Coyote", "555-000-1111 x3", "wile@acme.example"),
+        (summary.Individuals.Single().Name, summary.Individuals.Single().Phone, summary.Individuals.Single().Email));
       Assert.Null(Ann(c => c.GetClientSummary(1, 103)).Name);
 
       var tree = Ann(c => c.GetClientSummaryWithDocTree(1, 101));
@@ -124,8 +125,7 @@ namespace Backend.Tests
         Ann(c => c.GetAssociatedEmailAddresses(1, 101)).Select(e => (e.AddressType, e.Email)));
       var imported = Ann(c => c.ImportContacts(1, "ACME")).Single();
       Assert.Equal((101, "info@acme.example", "billing@acme.example"), (imported.ProfileId, imported.Email1, imported.Email2));
-      Assert.StartsWith("5551234567", imported.PrimaryPhone);
-      Assert.StartsWith("5559876543", imported.Fax);
+      Assert.Equal(("5551234567 x12", "5559876543"), (imported.PrimaryPhone, imported.Fax));
     }
 
     [Fact]

@@ -43,7 +43,7 @@ namespace Backend.Tests
       Assert.Equal((302, "Insurance Company", "Portland", "04101"), (harbor.ProfileId, harbor.ContactCategory, harbor.City, harbor.ZipCode));
       var imported = Contacts(c => c.ImportContacts(1, "gr")).Single();
       Assert.Equal((301, "grace@green.example", "5554445555"), (imported.ProfileId, imported.Email1, imported.MobilePhone));
-      Assert.StartsWith("5552223333", imported.PrimaryPhone);
+      Assert.Equal("5552223333 x7", imported.PrimaryPhone);
     }
 
     [Fact]
@@ -66,7 +66,7 @@ namespace Backend.Tests
       Assert.Equal((402, "KI", 301), Individuals(c => c.SimpleSearchExt(1, "ned@GREEN")).Select(r => (r.ProfileId, r.ContactType, r.OwnerProfileId)).Single());
       var imported = Individuals(c => c.ImportContacts(1, "nash")).Single();
       Assert.Equal((402, "ned@green.example"), (imported.ProfileId, imported.Email1));
-      Assert.StartsWith("5556667777", imported.BuisnessPhone);
+      Assert.Equal("5556667777", imported.BuisnessPhone);
     }
 
     [Fact]

@@ -48,7 +48,7 @@ namespace Backend.Tests
       BackEnd.DBSys.Execute("DELETE FROM PxeSession");
       BackEnd.Call<ISession>("Session", @"hostagency\ann", s => s.EndMySession());
       var fault = Assert.Throws<FaultException<PxeServiceFault>>(() => BackEnd.Call<ISession>("Session", @"hostagency\bob", s => s.EndMySession()));
-      Assert.Contains("All sessions for this agency are in use.", fault.Detail.Reason);
+      Assert.Equal("All sessions for this agency are in use.", fault.Detail.Reason);
     }
   }
 }

@@ -29,7 +29,8 @@ namespace Backend.Tests
           VALUES (1, 2, 1, 2024, 6, 31999.99, '1FTFW1E50NFA00001'), (1, 3, 1, 2019, NULL, NULL, NULL);
         INSERT INTO XSETAddress (XSETHeaderID, XSetID, ParentXSETID, Addr1, City) VALUES (2, 2, 1, '12 Elm St', 'Gary');
         INSERT INTO XSETDwell (XSETHeaderID, XSetID, RefXSETID, NumFamilies, PurchaseDt, FireDistrictCd)
-          VALUES (2, 3, 1, 2, '2001-07-15', 14.5);");
+          VALUES (2, 3, 1, 2, '2001-07-15', 14.5);
+        INSERT INTO XSETResidence (XSETHeaderID, XSetID, ParentXSETID) VALUES (2, 4, NULL);");
     }
 
     [Fact]
@@ -60,6 +61,7 @@ namespace Backend.Tests
       Assert.Equal(new DateTime(2001, 7, 15), dwell.PurchaseDt);
       Assert.Equal(14.5m, dwell.FireDistrictCd);
       Assert.Equal("Gary", home.XSetData.Tables.OfType<XSetTable<AddressRow>>().Single().Rows.Single().City);
+      Assert.Equal(4, home.XSetData.Tables.OfType<XSetTable<ResidenceRow>>().Single().Rows.Single().XSetID);
       Assert.Null(home.XSetData.Tables.OfType<XSetTable<PolicyInfoRow>>().Single().Rows.Single().RenewalTerm);
       Assert.Empty(home.XSetData.Tables.OfType<XSetTable<VehicleInfoRow>>());
     }

@@ -161,8 +161,9 @@ namespace Backend.Tests
           form.Controls["textSearch"].Text = keys[type];
           Press(form, "btnGo");
           found.Add(keys[type] + ":" + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ProfileID"].Value)));
+          grid.CurrentCell = grid.Rows[0].Cells[0];
+          Press(form, "buttonOpenInXE");
         }
-        grid.CurrentCell = grid.Rows[0].Cells[0];
         tree.SelectedNode = tree.Nodes.Find("Po:301", true).Single();
         Press(form, "btnOK");
       }, () => Click("btnSaveToXE"));
@@ -216,6 +217,7 @@ namespace Backend.Tests
       Answering(form => { }, () => Click("btnSimpleSave"));
       Assert.Equal(new[] { "Save As TorveRio Letter Template" }, shown);
       Assert.Contains("welcome back.", File.ReadAllText(template));
+      Assert.Equal(File.ReadAllBytes(Path.Combine(Temp, "Renewal.docx")), File.ReadAllBytes(template));
       Assert.Equal("1:11:7:Renewal", row());
     }
 
