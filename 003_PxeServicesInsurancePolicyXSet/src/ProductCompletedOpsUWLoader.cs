@@ -8,38 +8,38 @@ namespace PxeServices.Insurance.Policy.XSet
     {
         public override XSetTableBase Load(SISNetUtilities.CDatabase database, int xsetHeaderID)
         {
-            XSetTable<ProductCompletedOpsUWRow> table1 = new XSetTable<ProductCompletedOpsUWRow>();
+            XSetTable<ProductCompletedOpsUWRow> table = new XSetTable<ProductCompletedOpsUWRow>();
             // VRefXSETID is a second reference column next to RefXSETID. Both are nullable and
             // both are kept as read.
-            System.Data.SqlClient.SqlCommand command1 = new System.Data.SqlClient.SqlCommand("SELECT XSetID, RefXSETID, LinkInd, VRefXSETID, QuestionCd, YesNoCd, Explanation\r\n                FROM XSETProductCompletedOpsUW\r\n                WHERE XSETHeaderID = @XSETHeaderID");
-            System.Data.SqlClient.SqlParameter parameter1 = command1.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
-            parameter1.Value = xsetHeaderID;
-            using (System.Data.IDataReader reader1 = database.ExecuteReader(command1))
+            System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("SELECT XSetID, RefXSETID, LinkInd, VRefXSETID, QuestionCd, YesNoCd, Explanation\r\n                FROM XSETProductCompletedOpsUW\r\n                WHERE XSETHeaderID = @XSETHeaderID");
+            System.Data.SqlClient.SqlParameter parameter = command.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
+            parameter.Value = xsetHeaderID;
+            using (System.Data.IDataReader reader = database.ExecuteReader(command))
             {
-                int num1 = reader1.GetOrdinal("XSetID");
-                int num2 = reader1.GetOrdinal("RefXSETID");
-                int num3 = reader1.GetOrdinal("LinkInd");
-                int num4 = reader1.GetOrdinal("VRefXSETID");
-                int num5 = reader1.GetOrdinal("QuestionCd");
-                int num6 = reader1.GetOrdinal("YesNoCd");
-                int num7 = reader1.GetOrdinal("Explanation");
-                while (reader1.Read())
+                int ordinalXSetID = reader.GetOrdinal("XSetID");
+                int ordinalRefXSETID = reader.GetOrdinal("RefXSETID");
+                int ordinalLinkInd = reader.GetOrdinal("LinkInd");
+                int ordinalVRefXSETID = reader.GetOrdinal("VRefXSETID");
+                int ordinalQuestionCd = reader.GetOrdinal("QuestionCd");
+                int ordinalYesNoCd = reader.GetOrdinal("YesNoCd");
+                int ordinalExplanation = reader.GetOrdinal("Explanation");
+                while (reader.Read())
                 {
-                    ProductCompletedOpsUWRow row1 = new ProductCompletedOpsUWRow();
+                    ProductCompletedOpsUWRow row = new ProductCompletedOpsUWRow();
                     // XSetID is required to be non-null. GetInt32 throws on DBNull.
-                    row1.XSetID = reader1.GetInt32(num1);
-                    row1.RefXSETID = DataReaderExtender.GetNullableInt32(reader1, num2);
-                    row1.LinkInd = DataReaderExtender.GetNullableInt32(reader1, num3);
-                    row1.VRefXSETID = DataReaderExtender.GetNullableInt32(reader1, num4);
-                    row1.QuestionCd = DataReaderExtender.GetDefaultableString(reader1, num5);
+                    row.XSetID = reader.GetInt32(ordinalXSetID);
+                    row.RefXSETID = DataReaderExtender.GetNullableInt32(reader, ordinalRefXSETID);
+                    row.LinkInd = DataReaderExtender.GetNullableInt32(reader, ordinalLinkInd);
+                    row.VRefXSETID = DataReaderExtender.GetNullableInt32(reader, ordinalVRefXSETID);
+                    row.QuestionCd = DataReaderExtender.GetDefaultableString(reader, ordinalQuestionCd);
                     // YesNoCd is kept as the raw string and is not turned into a bool, so the
                     // stored code values pass through unchanged.
-                    row1.YesNoCd = DataReaderExtender.GetDefaultableString(reader1, num6);
-                    row1.Explanation = DataReaderExtender.GetDefaultableString(reader1, num7);
-                    table1.Add(row1);
+                    row.YesNoCd = DataReaderExtender.GetDefaultableString(reader, ordinalYesNoCd);
+                    row.Explanation = DataReaderExtender.GetDefaultableString(reader, ordinalExplanation);
+                    table.Add(row);
                 }
             }
-            return table1;
+            return table;
         }
     }
 }
