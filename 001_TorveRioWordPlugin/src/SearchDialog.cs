@@ -503,9 +503,9 @@ namespace TorveRio.WordPlugin
                 // must match the items in cbSearchType.
                 if (type == 0) type = (int)DocumentOwnerType.Client; //client
                 else if (type == 1) type = (int)DocumentOwnerType.Prospect; //prospect
-                else if (type == 2) type = 14; //contact
-                else if (type == 3) type = 15; //individual
-                else if (type == 4) type = 3; //policy
+                else if (type == 2) type = (int)DocumentOwnerType.Contact; //contact
+                else if (type == 3) type = (int)DocumentOwnerType.Individual; //individual
+                else if (type == 4) type = (int)DocumentOwnerType.Policy; //policy
                 else type = 0; // invalid type
 
                 // Clients and prospects get a summary tree and no target yet. OK stays disabled
@@ -528,11 +528,11 @@ namespace TorveRio.WordPlugin
                     // For policies, RefID is the row's hidden PolicyID and OwnerID is the client
                     // profile taken from the ProfileID column. Contacts and individuals use the
                     // profile id for both.
-                    if (type != 3)
+                    if (type != (int)DocumentOwnerType.Policy)
                     {
                         theTarget = new DocTarget { OwnerID = TheID, RefIDType = type, RefID = TheID };
                     }
-                    else if (type == 3)
+                    else if (type == (int)DocumentOwnerType.Policy)
                     {
                         theTarget = new DocTarget { OwnerID = TheID, RefIDType = type, RefID = (int)gridResults.Rows[e.RowIndex].Cells["PolicyID"].Value };
                     }

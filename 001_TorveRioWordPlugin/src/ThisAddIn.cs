@@ -880,27 +880,27 @@ namespace TorveRio.WordPlugin
             //let's determine the type of the client, and establish its TFile category
             if (Clients[client].ProfileClassType == "C")  //client
             {
-                retVal = 0;
+                retVal = (int)TFObjectTypes.Client;
             }
             else if (Clients[client].ProfileClassType == "K")   //corp
             {
-                retVal = 14;
+                retVal = (int)TFObjectTypes.Contact;
             }
             else if (Clients[client].ProfileClassType == "I")   //ind
             {
-                retVal = 15;
+                retVal = (int)TFObjectTypes.Individual;
             }
             else if (Clients[client].ProfileClassType == "CL")  //claim
             {
-                retVal = 2;
+                retVal = (int)TFObjectTypes.Claim;
             }
             else if (Clients[client].ProfileClassType == "P") //if it's a Plan
             {
-                retVal = 3;
+                retVal = (int)TFObjectTypes.Policy;
             }
             else //cannot determine the type of the client, set it to 'client' by default
             {
-                retVal = 0;
+                retVal = (int)TFObjectTypes.Client;
             }
 
             return retVal;
