@@ -73,10 +73,9 @@ namespace PxeServices.Insurance.Policy.XSet
 						row.OperatorAtFaultInd = dr.GetDefaultableString(_OperatorAtFaultIndOrdinal);
 						// Age is stored as a 16-bit column, so it is read as Int16; reading it as
 						// Int32 would throw a cast error.
-						Int16? _Age = dr.GetNullableInt16(_AgeOrdinal);
 						// Widen to int? for the row while keeping null as null; a stored age of 42
 						// becomes 42, a null age stays null rather than 0.
-						row.Age = _Age.HasValue?(int?)_Age.Value:(int?)null;
+						row.Age = dr.GetNullableInt16(_AgeOrdinal);
 						row.InjuryDesc = dr.GetDefaultableString(_InjuryDescOrdinal);
 						row.FatalInd = dr.GetDefaultableString(_FatalIndOrdinal);
 						row.WhereTakenDesc = dr.GetDefaultableString(_WhereTakenDescOrdinal);

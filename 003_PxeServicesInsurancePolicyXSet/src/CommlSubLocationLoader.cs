@@ -159,7 +159,7 @@ namespace PxeServices.Insurance.Policy.XSet
                     row.BMCarrier = reader.GetDefaultableString(ordinalBMCarrier);
                     // ServiceRetailPct is stored as a 16-bit value and widened to int? for the
                     // row; a NULL stays null, and a value such as 45 becomes 45.
-                    row.ServiceRetailPct = reader.GetNullableInt16(ordinalServiceRetailPct) is short s? (int?)s : null;
+                    row.ServiceRetailPct = reader.GetNullableInt16(ordinalServiceRetailPct);
                     // Only HDContractExpDt and BMLastInspectDt are read as dates; ContractExpDt
                     // above is read as an integer, so its column type must stay integral.
                     row.HDContractExpDt = reader.GetNullableDateTime(ordinalHDContractExpDt);

@@ -53,8 +53,8 @@ namespace PxeServices.Insurance.Policy.XSet
                     row.ZIPCd = reader.GetDefaultableString(zIPCdOrdinal);
                     // LocMultiplier is stored as a byte but exposed as int?. NULL stays null and a
                     // value widens without loss, for example 7 becomes 7, with a range of 0 to
-                    // 255. The byte is read twice, once to test and once to convert.
-                    row.LocMultiplier = reader.GetNullableByte(locMultiplierOrdinal) == null ? null : (int?)reader.GetNullableByte(locMultiplierOrdinal);
+                    // 255.
+                    row.LocMultiplier = reader.GetNullableByte(locMultiplierOrdinal);
                     // LocMultiplierDt is read as a nullable integer, so the column must be
                     // integer-typed, not a SQL date.
                     row.LocMultiplierDt = reader.GetNullableInt32(locMultiplierDtOrdinal);

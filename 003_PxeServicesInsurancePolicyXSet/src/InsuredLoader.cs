@@ -56,7 +56,7 @@ namespace PxeServices.Insurance.Policy.XSet
                     row.AgencyKey = reader.GetDefaultableString(agencyKeyOrdinal);
                     // YrsKnownByAgent is a byte column widened to int?, so stored values are
                     // limited to 0 to 255. NULL stays null.
-                    row.YrsKnownByAgent = reader.GetNullableByte(yrsKnownByAgentOrdinal) == null ? null : (int?)reader.GetNullableByte(yrsKnownByAgentOrdinal);
+                    row.YrsKnownByAgent = reader.GetNullableByte(yrsKnownByAgentOrdinal);
                     // Date columns keep NULL as null rather than a default date, so callers must
                     // check HasValue.
                     row.AgentKnownSinceDt = reader.GetNullableDateTime(agentKnownSinceDtOrdinal);

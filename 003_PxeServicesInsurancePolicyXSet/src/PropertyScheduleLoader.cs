@@ -60,10 +60,10 @@ namespace PxeServices.Insurance.Policy.XSet
                     row.ValuationTcd = reader.GetDefaultableString(indValuationTcd);
                     // SummaryNo, NumItems and PrevLocNo are read as 16-bit values and widened to
                     // int?; the column type must stay smallint for GetNullableInt16 to match, and
-                    // a NULL stays null after the cast.
-                    row.SummaryNo = (int?)reader.GetNullableInt16(indSummaryNo);
-                    row.NumItems = (int?)reader.GetNullableInt16(indNumItems);
-                    row.PrevLocNo = (int?)reader.GetNullableInt16(indPrevLocNo);
+                    // a NULL stays null.
+                    row.SummaryNo = reader.GetNullableInt16(indSummaryNo);
+                    row.NumItems = reader.GetNullableInt16(indNumItems);
+                    row.PrevLocNo = reader.GetNullableInt16(indPrevLocNo);
                     row.ACORDAppraisalInd = reader.GetDefaultableString(indACORDAppraisalInd);
                     row.AppraisalInd = reader.GetDefaultableString(indAppraisalInd);
 

@@ -37,11 +37,11 @@ namespace PxeServices.Insurance.Policy.XSet
                     row.LinkInd = reader.GetNullableInt32(indLinkInd);
                     // CompanyVehNo and ModelYr are smallint columns read as 16-bit and widened to
                     // int?; a year such as 2015 fits well within the 32767 limit.
-                    row.CompanyVehNo = (int?)reader.GetNullableInt16(indCompanyVehNo);
+                    row.CompanyVehNo = reader.GetNullableInt16(indCompanyVehNo);
                     // Make and Model are kept as stored strings.
                     row.Make = reader.GetDefaultableString(indMake);
                     row.Model = reader.GetDefaultableString(indModel);
-                    row.ModelYr = (int?)reader.GetNullableInt16(indModelYr);
+                    row.ModelYr = reader.GetNullableInt16(indModelYr);
                     row.VehBodyTCd = reader.GetDefaultableString(indVehBodyTCd);
 
                     table.Add(row);

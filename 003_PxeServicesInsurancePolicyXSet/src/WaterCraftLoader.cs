@@ -73,7 +73,7 @@ namespace PxeServices.Insurance.Policy.XSet
 						RefXSETID = reader.GetNullableInt32(RefXSETIDOrdinal),
 						LinkInd = reader.GetNullableInt32(LinkIndOrdinal),
 						PKGRefXSETID = reader.GetNullableInt32(PKGRefXSETIDOrdinal),
-						CompanyBoatNo = reader.GetNullableInt16(CompanyBoatNoOrdinal) == null ? (int?) null : reader.GetNullableInt16(CompanyBoatNoOrdinal).GetValueOrDefault(),
+						CompanyBoatNo = reader.GetNullableInt16(CompanyBoatNoOrdinal),
 						WaterUnitTcd = reader.GetDefaultableString(WaterUnitTcdOrdinal),
 						EquipmentTcd = reader.GetDefaultableString(EquipmentTcdOrdinal),
 						NumUnits = reader.GetNullableInt32(NumUnitsOrdinal),
@@ -102,9 +102,9 @@ namespace PxeServices.Insurance.Policy.XSet
 						NumTrailerAxels = reader.GetNullableInt32(NumTrailerAxelsOrdinal),
 						OtherPowerType = reader.GetDefaultableString(OtherPowerTypeOrdinal),
 						OtherHullType = reader.GetDefaultableString(OtherHullTypeOrdinal),
-						AgencyBoatNo = reader.GetNullableInt16(AgencyBoatNoOrdinal) == null ? (int?) null : reader.GetNullableInt16(AgencyBoatNoOrdinal).GetValueOrDefault(),
+						AgencyBoatNo = reader.GetNullableInt16(AgencyBoatNoOrdinal),
 						FixedId = reader.GetDefaultableString(FixedIdOrdinal),
-						PrevLocNo = reader.GetNullableInt16(PrevLocNoOrdinal) == null ? (int?) null : reader.GetNullableInt16(PrevLocNoOrdinal).GetValueOrDefault(),
+						PrevLocNo = reader.GetNullableInt16(PrevLocNoOrdinal),
 						TerritoryCd = reader.GetDefaultableString(TerritoryCdOrdinal),
 						WaterSkiInd = reader.GetDefaultableString(WaterSkiIndOrdinal)
 					};

@@ -52,7 +52,7 @@ namespace PxeServices.Insurance.Policy.XSet
 						RtgClsCd = reader.GetDefaultableString(RtgClsCdOrdinal),
 						StateCd = reader.GetDefaultableString(StateCdOrdinal),
 						TitleRelationshipCd = reader.GetDefaultableString(TitleRelationshipCdOrdinal),
-						SeqNo = reader.GetNullableInt16(SeqNoOrdinal) == null ? (int?) null : reader.GetNullableInt16(SeqNoOrdinal).GetValueOrDefault(),
+						SeqNo = reader.GetNullableInt16(SeqNoOrdinal),
 						IndividualTCd = reader.GetDefaultableString(IndividualTCdOrdinal)
 					};
                     xsetWorkCompIndividualsTable.Add(row);
