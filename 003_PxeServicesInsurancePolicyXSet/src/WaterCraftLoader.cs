@@ -16,13 +16,13 @@ namespace PxeServices.Insurance.Policy.XSet
             var xsetWaterCraftTable = new XSetTable<WaterCraftRow>();
 			// The column list must keep matching the GetOrdinal names below; a column missing from
 			// the SELECT fails at GetOrdinal before any row is read.
-			var remarksSql = "SELECT XSetID, RefXSETID, LinkInd, PKGRefXSETID, CompanyBoatNo, WaterUnitTcd, EquipmentTcd, NumUnits, CostNewAmt, PurchasePriceAmt, PurchaseDt, PresentValAmt, Length, Speed, WatersNavigatedCd, HorsePower, HullDesignTcd, HullMaterialTcd, NameBoat, NumOperatorsUnder21Yrs, NavigateBegin, NavigateEnd, LayUpDuration, LayUpTcd, NumBeds, FuelTankCd, PropulsionTcd, FuelTcd, WeightCapacity, WeightCapacityUnitCd, NumTrailerAxels, OtherPowerType, OtherHullType, AgencyBoatNo, FixedId, PrevLocNo, TerritoryCd, WaterSkiInd\r\n                FROM XSETWaterCraft\r\n                WHERE XSETHeaderID = @XSETHeaderID";
-			var remarksCommand = new System.Data.SqlClient.SqlCommand(remarksSql);
-			var XSETHeaderIDSqlParamater = remarksCommand.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
+			var sql = "SELECT XSetID, RefXSETID, LinkInd, PKGRefXSETID, CompanyBoatNo, WaterUnitTcd, EquipmentTcd, NumUnits, CostNewAmt, PurchasePriceAmt, PurchaseDt, PresentValAmt, Length, Speed, WatersNavigatedCd, HorsePower, HullDesignTcd, HullMaterialTcd, NameBoat, NumOperatorsUnder21Yrs, NavigateBegin, NavigateEnd, LayUpDuration, LayUpTcd, NumBeds, FuelTankCd, PropulsionTcd, FuelTcd, WeightCapacity, WeightCapacityUnitCd, NumTrailerAxels, OtherPowerType, OtherHullType, AgencyBoatNo, FixedId, PrevLocNo, TerritoryCd, WaterSkiInd\r\n                FROM XSETWaterCraft\r\n                WHERE XSETHeaderID = @XSETHeaderID";
+			var cmd = new System.Data.SqlClient.SqlCommand(sql);
+			var XSETHeaderIDSqlParamater = cmd.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
 			XSETHeaderIDSqlParamater.Value = xsetHeaderID;
             // The reader is disposed by the using block even when a column read throws part way
             // through, so no partial result is returned in that case.
-            using (var reader = database.ExecuteReader(remarksCommand))
+            using (var reader = database.ExecuteReader(cmd))
 			{
 				// Ordinals are resolved once by name before the loop so each row is read by
 				// position, which stays correct if the SELECT order changes.

@@ -16,11 +16,11 @@ namespace PxeServices.Insurance.Policy.XSet
             var xsetWorkCompAssignedRiskTable = new XSetTable<WorkCompAssignedRiskRow>();
 			// Each name in this SELECT must match a GetOrdinal call below; renaming a column on
 			// one side only makes GetOrdinal throw.
-			var remarksSql = "SELECT XSetID, LinkInd, ApplicantStatementDesc, MaxPayrollStateCd, NumInsurersDeclined, PreviousCovCd, IncludesNonNCCIStatesInd, SignatureDt\r\n                FROM XSETWorkCompAssignedRisk\r\n                WHERE XSETHeaderID = @XSETHeaderID";
-			var remarksCommand = new System.Data.SqlClient.SqlCommand(remarksSql);
-			var XSETHeaderIDSqlParamater = remarksCommand.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
+			var sql = "SELECT XSetID, LinkInd, ApplicantStatementDesc, MaxPayrollStateCd, NumInsurersDeclined, PreviousCovCd, IncludesNonNCCIStatesInd, SignatureDt\r\n                FROM XSETWorkCompAssignedRisk\r\n                WHERE XSETHeaderID = @XSETHeaderID";
+			var cmd = new System.Data.SqlClient.SqlCommand(sql);
+			var XSETHeaderIDSqlParamater = cmd.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
 			XSETHeaderIDSqlParamater.Value = xsetHeaderID;
-            using (var reader = database.ExecuteReader(remarksCommand))
+            using (var reader = database.ExecuteReader(cmd))
 			{
 				// Ordinals are resolved once before the loop so every row is read by position
 				// instead of by name.

@@ -16,11 +16,11 @@ namespace PxeServices.Insurance.Policy.XSet
             var xsetWorkCompIndividualsTable = new XSetTable<WorkCompIndividualsRow>();
 			// This table uses RefXSetID with lower-case "et", unlike the other tables, and the
 			// GetOrdinal call must use the same spelling.
-			var remarksSql = "SELECT XSetID, RefXSetID, LinkInd, BirthDt, DutiesDesc, EstmARAmt, IncludedExcludedCd, OwnershipPct, RtgClsCd, StateCd, TitleRelationshipCd, SeqNo, IndividualTCd\r\n                FROM XSETWorkCompIndividuals\r\n                WHERE XSETHeaderID = @XSETHeaderID";
-			var remarksCommand = new System.Data.SqlClient.SqlCommand(remarksSql);
-			var XSETHeaderIDSqlParamater = remarksCommand.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
+			var sql = "SELECT XSetID, RefXSetID, LinkInd, BirthDt, DutiesDesc, EstmARAmt, IncludedExcludedCd, OwnershipPct, RtgClsCd, StateCd, TitleRelationshipCd, SeqNo, IndividualTCd\r\n                FROM XSETWorkCompIndividuals\r\n                WHERE XSETHeaderID = @XSETHeaderID";
+			var cmd = new System.Data.SqlClient.SqlCommand(sql);
+			var XSETHeaderIDSqlParamater = cmd.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
 			XSETHeaderIDSqlParamater.Value = xsetHeaderID;
-            using (var reader = database.ExecuteReader(remarksCommand))
+            using (var reader = database.ExecuteReader(cmd))
 			{
 				// Ordinals are resolved once before the loop so each row is read by position.
 				int XSetIDOrdinal = reader.GetOrdinal("XSetID");

@@ -14,11 +14,11 @@ namespace PxeServices.Insurance.Policy.XSet
         public override XSetTableBase Load(CDatabase database, int xsetHeaderID)
 		{
             var xsetWorkCompLocInfoTable = new XSetTable<WorkCompLocInfoRow>();
-			var remarksSql = "SELECT XSetID, RefXSETID, LinkInd, NAICSCd, NumEmp\r\n                FROM XSETWorkCompLocInfo\r\n                WHERE XSETHeaderID = @XSETHeaderID";
-			var remarksCommand = new System.Data.SqlClient.SqlCommand(remarksSql);
-			var XSETHeaderIDSqlParamater = remarksCommand.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
+			var sql = "SELECT XSetID, RefXSETID, LinkInd, NAICSCd, NumEmp\r\n                FROM XSETWorkCompLocInfo\r\n                WHERE XSETHeaderID = @XSETHeaderID";
+			var cmd = new System.Data.SqlClient.SqlCommand(sql);
+			var XSETHeaderIDSqlParamater = cmd.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
 			XSETHeaderIDSqlParamater.Value = xsetHeaderID;
-            using (var reader = database.ExecuteReader(remarksCommand))
+            using (var reader = database.ExecuteReader(cmd))
 			{
 				// Ordinals are resolved once by name before the loop; a missing column throws
 				// here.

@@ -15,11 +15,11 @@ namespace PxeServices.Insurance.Policy.XSet
             var xsetWorkCompLossTable = new XSetTable<WorkCompLossRow>();
 			// The column spellings here, including LastWokDt, must match both the table and the
 			// GetOrdinal calls below exactly, or GetOrdinal throws.
-			var remarksSql = "SELECT XSetID, RefXSETID, LinkInd, IncidentDt, IncidentTime, LastWokDt, EmployerNotifiedDt, DisabilityStartDt, InjuryDesc, PartAffected, OnPremisesInd, MatlHandledDesc, ActivityDesc, ProcessDesc, IncidentDesc, EstmReturnedDt, ReturnedDt, DemiseDt, SafetyInd, SafetyUseInd, CompensableInd, InjuryCauseCd, InjuredDeathInd, ReportedBy, WorkTelNo, Position, SignedDt, AdminNotifiedDt\r\n                FROM XSETWorkCompLoss\r\n                WHERE XSETHeaderID = @XSETHeaderID";
-			var remarksCommand = new System.Data.SqlClient.SqlCommand(remarksSql);
-			var XSETHeaderIDSqlParamater = remarksCommand.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
+			var sql = "SELECT XSetID, RefXSETID, LinkInd, IncidentDt, IncidentTime, LastWokDt, EmployerNotifiedDt, DisabilityStartDt, InjuryDesc, PartAffected, OnPremisesInd, MatlHandledDesc, ActivityDesc, ProcessDesc, IncidentDesc, EstmReturnedDt, ReturnedDt, DemiseDt, SafetyInd, SafetyUseInd, CompensableInd, InjuryCauseCd, InjuredDeathInd, ReportedBy, WorkTelNo, Position, SignedDt, AdminNotifiedDt\r\n                FROM XSETWorkCompLoss\r\n                WHERE XSETHeaderID = @XSETHeaderID";
+			var cmd = new System.Data.SqlClient.SqlCommand(sql);
+			var XSETHeaderIDSqlParamater = cmd.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
 			XSETHeaderIDSqlParamater.Value = xsetHeaderID;
-            using (var reader = database.ExecuteReader(remarksCommand))
+            using (var reader = database.ExecuteReader(cmd))
 			{
 				// Ordinals are resolved once before the loop so every row is read by position.
 				int XSetIDOrdinal = reader.GetOrdinal("XSetID");

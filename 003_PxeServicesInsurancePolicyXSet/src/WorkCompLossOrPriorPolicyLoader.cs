@@ -16,11 +16,11 @@ namespace PxeServices.Insurance.Policy.XSet
             var xsetWorkCompLossOrPriorPolicyTable = new XSetTable<WorkCompLossOrPriorPolicyRow>();
 			// Each column named here must have a matching GetOrdinal call below, with the same
 			// spelling.
-			var remarksSql = "SELECT XSetID, LinkInd, AnnAmt, CompanyDFac, EffDt, ExpDt, InsurerName, MultiStateInd, NAICCd, NumClaims, NumClaimsPaid, NumMedicalClaimsPaid, PaidTotalAmt, PolicyNo, PremTcd, ReserveTotalAmt, ScheduledRtFac, TotalIncurredAmt, TotalIndemnityPaidAmt, TotalMedicalPaidAmt, ValuationDt, LossRAInd, ExperienceModFac\r\n                FROM XSETWorkCompLossOrPriorPolicy\r\n                WHERE XSETHeaderID = @XSETHeaderID";
-			var remarksCommand = new System.Data.SqlClient.SqlCommand(remarksSql);
-			var XSETHeaderIDSqlParamater = remarksCommand.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
+			var sql = "SELECT XSetID, LinkInd, AnnAmt, CompanyDFac, EffDt, ExpDt, InsurerName, MultiStateInd, NAICCd, NumClaims, NumClaimsPaid, NumMedicalClaimsPaid, PaidTotalAmt, PolicyNo, PremTcd, ReserveTotalAmt, ScheduledRtFac, TotalIncurredAmt, TotalIndemnityPaidAmt, TotalMedicalPaidAmt, ValuationDt, LossRAInd, ExperienceModFac\r\n                FROM XSETWorkCompLossOrPriorPolicy\r\n                WHERE XSETHeaderID = @XSETHeaderID";
+			var cmd = new System.Data.SqlClient.SqlCommand(sql);
+			var XSETHeaderIDSqlParamater = cmd.Parameters.Add("@XSETHeaderID", System.Data.SqlDbType.Int);
 			XSETHeaderIDSqlParamater.Value = xsetHeaderID;
-            using (var reader = database.ExecuteReader(remarksCommand))
+            using (var reader = database.ExecuteReader(cmd))
 			{
 				// Ordinals are resolved once by name before the loop so each row is read by
 				// position.

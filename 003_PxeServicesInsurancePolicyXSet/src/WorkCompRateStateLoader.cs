@@ -15,7 +15,7 @@ namespace PxeServices.Insurance.Policy.XSet
         /// </summary>
         public override XSetTableBase Load(CDatabase database, int xsetHeaderID)
         {
-            var workCompRateClassStates = new XSetTable<WorkCompRateStateRow>();
+            var workCompRateStates = new XSetTable<WorkCompRateStateRow>();
 
             // This query spells the column RefXSetID, while the rate class query spells it
             // RefXSETID. The name below must keep this spelling.
@@ -59,7 +59,7 @@ namespace PxeServices.Insurance.Policy.XSet
                     // The getter for each field must match the column's SQL type. NCCIIDNo is read
                     // as decimal and CoinsLimit as a 16-bit integer, and a mismatched getter fails
                     // at run time.
-                    var workCompRateClass = new WorkCompRateStateRow
+                    var workCompRateState = new WorkCompRateStateRow
                     {
                         XSetID = reader.GetInt32(xsetIDIndex),
                         RefXSetID = reader.GetNullableInt32(refXsetIDIndex),
@@ -84,11 +84,11 @@ namespace PxeServices.Insurance.Policy.XSet
                     };
 
                     // Rows keep the order the query returns them, and the query has no ORDER BY.
-                    workCompRateClassStates.Add(workCompRateClass);
+                    workCompRateStates.Add(workCompRateState);
                 }
             }
 
-            return workCompRateClassStates;
+            return workCompRateStates;
         }
     }
 }
