@@ -1198,16 +1198,16 @@ namespace PXEPluginClient {
             response.Wait();
 
             // check for success
-            HttpResponseMessage tmpResult = response.Result;
+            HttpResponseMessage httpResponse = response.Result;
 
-            if (tmpResult.IsSuccessStatusCode) {
-                Task<string> tmpResult2 = tmpResult.Content.ReadAsStringAsync();
-                tmpResult2.Wait();
-                string tmpResult3 = tmpResult2.Result;
-                result = JsonConvert.DeserializeObject<ApiResponse>(tmpResult3);
+            if (httpResponse.IsSuccessStatusCode) {
+                Task<string> readContent = httpResponse.Content.ReadAsStringAsync();
+                readContent.Wait();
+                string json = readContent.Result;
+                result = JsonConvert.DeserializeObject<ApiResponse>(json);
             } else {
                 // carry the failing status code back to the caller
-                result = new ApiResponse { StatusCode = tmpResult.StatusCode };
+                result = new ApiResponse { StatusCode = httpResponse.StatusCode };
             }
 
             return result;
