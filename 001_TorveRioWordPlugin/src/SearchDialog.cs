@@ -369,16 +369,16 @@ namespace TorveRio.WordPlugin
             if (gridResults.CurrentRow == null)
                 return;
 
-            int s_ProfileID = (int)gridResults.CurrentRow.Cells["ProfileID"].Value;
+            int profileID = (int)gridResults.CurrentRow.Cells["ProfileID"].Value;
 
             if (cbSearchType.SelectedIndex <= 3)
             {
                 // For these types, the profile ID is passed both as the record and as the profile.
-                xePlugin.OpenClientFromSearch(s_ProfileID, cbSearchType.SelectedIndex, s_ProfileID);
+                xePlugin.OpenClientFromSearch(profileID, cbSearchType.SelectedIndex, profileID);
             }
             else
             {
-                xePlugin.OpenClientFromSearch((int)gridResults.CurrentRow.Cells["PolicyID"].Value, cbSearchType.SelectedIndex, s_ProfileID);
+                xePlugin.OpenClientFromSearch((int)gridResults.CurrentRow.Cells["PolicyID"].Value, cbSearchType.SelectedIndex, profileID);
             }
         }
 
@@ -558,12 +558,12 @@ namespace TorveRio.WordPlugin
             if (Summary.Individuals.Count > 0)
             {
                 TreeNode NewIndiv;
-                TreeNode InvidualTree = NewClientNode.Nodes.Add("Individuals", "Individuals");
-                InvidualTree.Expand();
+                TreeNode IndividualTree = NewClientNode.Nodes.Add("Individuals", "Individuals");
+                IndividualTree.Expand();
                 foreach (PxeServices.Crm.ClientSummaryBase.Individual Indiv in Summary.Individuals)
                 {
                     TheKey = string.Format("Pr:{0}", Indiv.ProfileID);
-                    NewIndiv = InvidualTree.Nodes.Add(TheKey, Indiv.Name);
+                    NewIndiv = IndividualTree.Nodes.Add(TheKey, Indiv.Name);
                     NewIndiv.Tag = TheKey;
                     // allNodes.Add throws ArgumentException on a repeated key. Each "Pr:" id must
                     // therefore be unique within one summary, including against the client's own
@@ -612,12 +612,12 @@ namespace TorveRio.WordPlugin
             if (Summary.Individuals.Count > 0)
             {
                 TreeNode NewIndiv;
-                TreeNode InvidualTree = NewProspectNode.Nodes.Add("Individuals", "Individuals");
-                InvidualTree.Expand();
+                TreeNode IndividualTree = NewProspectNode.Nodes.Add("Individuals", "Individuals");
+                IndividualTree.Expand();
                 foreach (PxeServices.Crm.ProspectSummaryBase.Individual indiv in Summary.Individuals)
                 {
                     TheKey = string.Format("PInd:{0}", indiv.ProfileID);
-                    NewIndiv = InvidualTree.Nodes.Add(TheKey, indiv.Name);
+                    NewIndiv = IndividualTree.Nodes.Add(TheKey, indiv.Name);
                     NewIndiv.Tag = TheKey;
                     this.allNodes.Add(TheKey, NewIndiv);
                 }
@@ -642,24 +642,24 @@ namespace TorveRio.WordPlugin
             if (Summary.Submissions.Count > 0)
             {
                 string TheKey;
-                TreeNode NewPolicy = null;
+                TreeNode NewSubmission = null;
                 TreeNode ActiveNode = null;
                 TreeNode InactiveNode = null;
-                TreeNode PolicyTree = rootNode.Nodes.Add("Submissions", "Submissions");
-                PolicyTree.Expand();
-                ActiveNode = PolicyTree.Nodes.Add("Active", "Active");
-                InactiveNode = PolicyTree.Nodes.Add("Inactive", "Inactive");
-                foreach (PxeServices.Crm.ProspectSummaryBase.Submission Policy in Summary.Submissions)
+                TreeNode SubmissionTree = rootNode.Nodes.Add("Submissions", "Submissions");
+                SubmissionTree.Expand();
+                ActiveNode = SubmissionTree.Nodes.Add("Active", "Active");
+                InactiveNode = SubmissionTree.Nodes.Add("Inactive", "Inactive");
+                foreach (PxeServices.Crm.ProspectSummaryBase.Submission submission in Summary.Submissions)
                 {
                     // As with policies, a submission whose status is in neither list gets no node.
-                    switch (Policy.Status)
+                    switch (submission.Status)
                     {
                         case "Future":
                         case "Active":
-                            TheKey = string.Format("Sub:{0}", Policy.PolicyID);
-                            NewPolicy = ActiveNode.Nodes.Add(TheKey, string.Format("{0} - {1} - {2}", Policy.PolicyNo, Policy.LOBCd, Policy.EffDt));
-                            NewPolicy.Tag = TheKey;
-                            this.allNodes.Add(TheKey, NewPolicy);
+                            TheKey = string.Format("Sub:{0}", submission.PolicyID);
+                            NewSubmission = ActiveNode.Nodes.Add(TheKey, string.Format("{0} - {1} - {2}", submission.PolicyNo, submission.LOBCd, submission.EffDt));
+                            NewSubmission.Tag = TheKey;
+                            this.allNodes.Add(TheKey, NewSubmission);
                             break;
                         case "Archive":
                         case "Arccancel":
@@ -670,10 +670,10 @@ namespace TorveRio.WordPlugin
                         case "Prospect":
                         case "New Quote":
                         case "Rew Quote":
-                            TheKey = string.Format("Sub:{0}", Policy.PolicyID);
-                            NewPolicy = InactiveNode.Nodes.Add(TheKey, string.Format("{0} - {1} - {2}", Policy.PolicyNo, Policy.LOBCd, Policy.EffDt));
-                            NewPolicy.Tag = TheKey;
-                            this.allNodes.Add(TheKey, NewPolicy);
+                            TheKey = string.Format("Sub:{0}", submission.PolicyID);
+                            NewSubmission = InactiveNode.Nodes.Add(TheKey, string.Format("{0} - {1} - {2}", submission.PolicyNo, submission.LOBCd, submission.EffDt));
+                            NewSubmission.Tag = TheKey;
+                            this.allNodes.Add(TheKey, NewSubmission);
                             break;
                     }
                 }
@@ -846,21 +846,21 @@ namespace TorveRio.WordPlugin
                 // unmatched string gives 0, the same as a profile.
                 case POLICY_IND:
                 case "P":
-                    return 12;
+                    return (int)DocumentOwnerType.PolicySummary;
                 case PROFILE_IND:
                 case "O":
-                    return 0;
+                    return (int)DocumentOwnerType.Client;
                 case CLAIM_IND:
                 case "L":
-                    return 13;
+                    return (int)DocumentOwnerType.ClaimSummary;
                 case PROSPECT_IND:
-                    return 16;
+                    return (int)DocumentOwnerType.Prospect;
                 case SUBMISSION_IND:
-                    return 17;
+                    return (int)DocumentOwnerType.Submission;
                 case PROSPECTINDIVIDUAL_IND:
-                    return 0;
+                    return (int)DocumentOwnerType.Client;
                 default:
-                    return 0;
+                    return (int)DocumentOwnerType.Client;
             }
         }
 

@@ -563,10 +563,10 @@ namespace TorveRio.WordPlugin
                 // exception below is shown as an error and no property changes.
                 Word.Find dField = this.Application.ActiveDocument.Content.Find;
                 object find_what = "<<";
-                object wrap = false;
+                object matchCase = false;
                 object missing = System.Type.Missing;
 
-                if (!dField.Execute(ref find_what, ref wrap, ref missing, ref missing, ref missing,
+                if (!dField.Execute(ref find_what, ref matchCase, ref missing, ref missing, ref missing,
                    ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
                    ref missing, ref missing, ref missing, ref missing))
                 {
@@ -672,11 +672,11 @@ namespace TorveRio.WordPlugin
             {
                 // The entity ID is zero-padded to three digits, so entity 7 with template
                 // "Renewal" and ".docx" uploads to "Templates\007\Renewal.docx".
-                string deleteString = "Templates\\" + currentEntity.ID.ToString("000") + "\\" + currentTemplateName + this.fileExtension;
+                string templatePath = "Templates\\" + currentEntity.ID.ToString("000") + "\\" + currentTemplateName + this.fileExtension;
 
                 byte[] fileBytes = System.IO.File.ReadAllBytes(docPath);
 
-                this.PluginAPI.UploadFile(currentEntity.ID, deleteString, 0, fileBytes);
+                this.PluginAPI.UploadFile(currentEntity.ID, templatePath, 0, fileBytes);
             }
             catch (Exception e)
             {
@@ -788,21 +788,21 @@ namespace TorveRio.WordPlugin
                 // Word runs as 32-bit or 64-bit.
                 RegistryKey pxe_key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
                 pxe_key = pxe_key.OpenSubKey(@"SOFTWARE\\VELTEVIK\\TorveRio\\Install");
-                String PathTest = Convert.ToString(pxe_key.GetValue("Path", "Fail"));
+                String configPath = Convert.ToString(pxe_key.GetValue("Path", "Fail"));
 
-                if (PathTest != "Fail")
+                if (configPath != "Fail")
                 {
                     // The stored install path must end with a backslash, since the config path is
                     // appended directly.
-                    PathTest += "Data\\Config\\TorveRio.cfg";
+                    configPath += "Data\\Config\\TorveRio.cfg";
 
 
                     // The return value is the number of characters copied, excluding the
                     // terminating null, so the Substring trims the buffer to the text read. An
                     // empty value gives "", Convert.ToInt32 throws, and entity stays unchanged.
-                    bytes = GetPrivateProfileString("Login", "LastBranch", "", lpReturnedString, bufSize, PathTest);
-                    var replace = lpReturnedString.ToString().Substring(0, (int)bytes);
-                    entity = Convert.ToInt32(replace);
+                    bytes = GetPrivateProfileString("Login", "LastBranch", "", lpReturnedString, bufSize, configPath);
+                    var lastBranch = lpReturnedString.ToString().Substring(0, (int)bytes);
+                    entity = Convert.ToInt32(lastBranch);
                 }
             }
             catch { }
@@ -1198,7 +1198,7 @@ namespace TorveRio.WordPlugin
         public string GetSafeFilenameForMessage(String SanitizedTitle)
         {
             string strTitle = "";
-            string fileWithoutExt = "";
+            string safeFileName = "";
 
             if (string.IsNullOrWhiteSpace(fileExtension))
             {
@@ -1216,17 +1216,17 @@ namespace TorveRio.WordPlugin
             {
                 int indexOfExt = SanitizedTitle.IndexOf(".");
 
-                fileWithoutExt = SanitizedTitle.Substring(0, indexOfExt);
+                safeFileName = SanitizedTitle.Substring(0, indexOfExt);
 
-                fileWithoutExt = String.Format("{0}" + fileExtension, fileWithoutExt);
+                safeFileName = String.Format("{0}" + fileExtension, safeFileName);
 
-                return fileWithoutExt;
+                return safeFileName;
             }
             else
             {
-                fileWithoutExt = String.Format("{0}" + fileExtension, SanitizedTitle);
+                safeFileName = String.Format("{0}" + fileExtension, SanitizedTitle);
 
-                return fileWithoutExt;
+                return safeFileName;
             }
 
         }
@@ -1257,7 +1257,7 @@ namespace TorveRio.WordPlugin
 
             // The user's Overtype setting is restored at the end. Turning it off makes the tag
             // insert rather than overwrite the text that follows.
-            bool oldReplaceState = Application.Options.Overtype;
+            bool oldOvertype = Application.Options.Overtype;
 
             Word.Application app = this.Application;
             Word.Window window = app.ActiveWindow;
@@ -1289,7 +1289,7 @@ namespace TorveRio.WordPlugin
 
             }
 
-            Application.Options.Overtype = oldReplaceState;
+            Application.Options.Overtype = oldOvertype;
 
             window.SetFocus();
             // The window reference is released only after focus is set, as it is not used
@@ -1391,11 +1391,11 @@ namespace TorveRio.WordPlugin
                 try
                 {
                     // entityID 12 and template "Renewal" give "Templates\012\Renewal.docx".
-                    string deleteString = "Templates\\" + entityID.ToString("000") + "\\" + Path.Combine(String.Format("{0}.docx", TemplateName));
+                    string templatePath = "Templates\\" + entityID.ToString("000") + "\\" + Path.Combine(String.Format("{0}.docx", TemplateName));
 
                     byte[] fileBytes = System.IO.File.ReadAllBytes(docPath);
 
-                    this.PluginAPI.UploadFile(entityID, deleteString, 0, fileBytes);
+                    this.PluginAPI.UploadFile(entityID, templatePath, 0, fileBytes);
 
                     this.PluginAPI.ModifyTemplate(entityID, EmployeeID, categoryID, TemplateName, categoryGroupID, AgencyName, docPath, ".docx");
                 }
@@ -1408,11 +1408,11 @@ namespace TorveRio.WordPlugin
             {
                 try
                 {
-                    string deleteString = "Templates\\" + entityID.ToString("000") + "\\" + TemplateName + this.fileExtension;
+                    string templatePath = "Templates\\" + entityID.ToString("000") + "\\" + TemplateName + this.fileExtension;
 
                     byte[] fileBytes = System.IO.File.ReadAllBytes(docPath);
 
-                    this.PluginAPI.UploadFile(entityID, deleteString, 0, fileBytes);
+                    this.PluginAPI.UploadFile(entityID, templatePath, 0, fileBytes);
 
                     this.PluginAPI.ModifyTemplate(entityID, EmployeeID, categoryID, TemplateName, categoryGroupID, AgencyName, docPath, this.fileExtension);
                 }
