@@ -39,8 +39,8 @@ namespace PxeServices.Insurance.Policy.XSet
                 // works on an empty result, because the column schema is available before Read. A
                 // name that is not in the SELECT list makes GetOrdinal throw
                 // IndexOutOfRangeException.
-                int ppIDOrdinal = reader.GetOrdinal("XSetID");
-                int ppXSetIDOrdinal = reader.GetOrdinal("ParentXSETID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
+                int parentXSETIDOrdinal = reader.GetOrdinal("ParentXSETID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int iterationNoOrdinal = reader.GetOrdinal("IterationNo");
                 int zipCDOrdinal = reader.GetOrdinal("ZipCD");
@@ -122,8 +122,8 @@ namespace PxeServices.Insurance.Policy.XSet
                     // XSetID is the only column read with the plain SqlDataReader.GetInt32. A NULL
                     // here throws SqlNullValueException instead of being turned into an empty
                     // value.
-                    row.XSetID = reader.GetInt32(ppIDOrdinal);
-                    row.ParentXSETID = reader.GetNullableInt32(ppXSetIDOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
+                    row.ParentXSETID = reader.GetNullableInt32(parentXSETIDOrdinal);
                     row.LinkInd = reader.GetNullableInt32(linkIndOrdinal);
                     // The getter type must match the column's SQL type, because SqlDataReader
                     // typed getters do not convert. For example, the byte getter here assumes a

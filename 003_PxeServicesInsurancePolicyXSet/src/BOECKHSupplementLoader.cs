@@ -28,8 +28,8 @@ namespace PxeServices.Insurance.Policy.XSet
             {
                 // The ordinals are resolved once, before reading, so each row is read by index
                 // rather than by name.
-                int ppIDOrdinal = reader.GetOrdinal("XSetID");
-                int ppXSetIDOrdinal = reader.GetOrdinal("ParentXSETID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
+                int parentXSETIDOrdinal = reader.GetOrdinal("ParentXSETID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int hillsideCdOrdinal = reader.GetOrdinal("HillsideCd");
                 int baseCostAmtOrdinal = reader.GetOrdinal("BaseCostAmt");
@@ -42,8 +42,8 @@ namespace PxeServices.Insurance.Policy.XSet
                     var row = new BOECKHSupplementRow();
 
                     // A NULL XSetID throws here, because the plain GetInt32 does not accept NULL.
-                    row.XSetID = reader.GetInt32(ppIDOrdinal);
-                    row.ParentXSETID = reader.GetNullableInt32(ppXSetIDOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
+                    row.ParentXSETID = reader.GetNullableInt32(parentXSETIDOrdinal);
                     row.LinkInd = reader.GetNullableInt32(linkIndOrdinal);
                     row.HillsideCd = reader.GetDefaultableString(hillsideCdOrdinal);
                     // The two base-cost columns are read as decimals, while the two feature totals

@@ -26,10 +26,8 @@ namespace PxeServices.Insurance.Policy.XSet
 
             using (var reader = database.ExecuteReader(command))
             {
-                int ppIDOrdinal = reader.GetOrdinal("XSetID");
-                // The variable name repeats the parent pattern used in the other loaders, but it
-                // holds the ordinal of RefXSETID.
-                int ppXSetIDOrdinal = reader.GetOrdinal("RefXSETID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
+                int refXSETIDOrdinal = reader.GetOrdinal("RefXSETID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int PKGRefXSETIDOrdinal = reader.GetOrdinal("PKGRefXSETID");
                 int clsCdOrdinal = reader.GetOrdinal("ClsCd");
@@ -41,8 +39,8 @@ namespace PxeServices.Insurance.Policy.XSet
 
                     // XSetID must be non-NULL, since the plain GetInt32 throws
                     // SqlNullValueException on NULL.
-                    row.XSetID = reader.GetInt32(ppIDOrdinal);
-                    row.RefXSETID = reader.GetNullableInt32(ppXSetIDOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
+                    row.RefXSETID = reader.GetNullableInt32(refXSETIDOrdinal);
                     row.LinkInd = reader.GetNullableInt32(linkIndOrdinal);
                     row.PKGRefXSETID = reader.GetNullableInt32(PKGRefXSETIDOrdinal);
                     row.ClsCd = reader.GetDefaultableString(clsCdOrdinal);

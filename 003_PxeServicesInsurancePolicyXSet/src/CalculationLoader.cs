@@ -26,8 +26,8 @@ namespace PxeServices.Insurance.Policy.XSet
 
             using (var reader = database.ExecuteReader(command))
             {
-                int ppIDOrdinal = reader.GetOrdinal("XSetID");
-                int ppXSetIDOrdinal = reader.GetOrdinal("ParentXSETID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
+                int parentXSETIDOrdinal = reader.GetOrdinal("ParentXSETID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int calculationTextOrdinal = reader.GetOrdinal("CalculationText");
                 while (reader.Read())
@@ -36,8 +36,8 @@ namespace PxeServices.Insurance.Policy.XSet
 
                     // A NULL XSetID throws here. The other three columns go through the nullable
                     // or defaultable getters.
-                    row.XSetID = reader.GetInt32(ppIDOrdinal);
-                    row.ParentXSETID = reader.GetNullableInt32(ppXSetIDOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
+                    row.ParentXSETID = reader.GetNullableInt32(parentXSETIDOrdinal);
                     row.LinkInd = reader.GetNullableInt32(linkIndOrdinal);
                     row.CalculationText = reader.GetDefaultableString(calculationTextOrdinal);
 

@@ -28,7 +28,7 @@ namespace PxeServices.Insurance.Policy.XSet
             {
                 // Ordinals are taken once, outside the loop. A renamed column fails here, before
                 // any row is read.
-                int ppIDOrdinal = reader.GetOrdinal("XSetID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int businessPurposeTcdOrdinal = reader.GetOrdinal("BusinessPurposeTcd");
                 int requestorCdOrdinal = reader.GetOrdinal("RequestorCd");
@@ -48,7 +48,7 @@ namespace PxeServices.Insurance.Policy.XSet
 
                     // XSetID is required. The plain GetInt32 throws SqlNullValueException if the
                     // column is NULL.
-                    row.XSetID = reader.GetInt32(ppIDOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
                     row.LinkInd = reader.GetNullableInt32(linkIndOrdinal);
                     row.BusinessPurposeTcd = reader.GetDefaultableString(businessPurposeTcdOrdinal);
                     row.RequestorCd = reader.GetDefaultableString(requestorCdOrdinal);

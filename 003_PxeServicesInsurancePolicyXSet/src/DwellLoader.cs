@@ -36,7 +36,7 @@ namespace PxeServices.Insurance.Policy.XSet
                 // Ordinals are resolved once per result set, not once per row. The per-row reads
                 // then index by position instead of matching names again for each of the many
                 // columns.
-                int rowOrdinal = reader.GetOrdinal("XSetID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
                 int refXSETIDOrdinal = reader.GetOrdinal("RefXSETID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int pKGRefXSETIDOrdinal = reader.GetOrdinal("PKGRefXSETID");
@@ -115,7 +115,7 @@ namespace PxeServices.Insurance.Policy.XSet
 
                     // XSetID is read without a null check, so the code assumes the column is never
                     // NULL. A NULL here would make GetInt32 throw.
-                    row.XSetID = reader.GetInt32(rowOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
                     // The nullable readers leave a database NULL as null on the row, so an unset
                     // reference can still be told apart from a zero.
                     row.RefXSETID = reader.GetNullableInt32(refXSETIDOrdinal);

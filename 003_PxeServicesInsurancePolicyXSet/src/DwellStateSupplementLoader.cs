@@ -29,7 +29,7 @@ namespace PxeServices.Insurance.Policy.XSet
             {
                 // Ordinals are looked up by name once. A renamed column in the query surfaces
                 // here, before any row is read.
-                int rowOrdinal = reader.GetOrdinal("XSetID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
                 int parentXSETIDOrdinal = reader.GetOrdinal("ParentXSETID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int brushFireRtOrdinal = reader.GetOrdinal("BrushFireRt");
@@ -71,7 +71,7 @@ namespace PxeServices.Insurance.Policy.XSet
 
                     // XSetID is required. Every other column may be NULL, and nullable number
                     // columns stay null while text columns take the string default.
-                    row.XSetID = reader.GetInt32(rowOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
                     // ParentXSETID stays null when a supplement row has no parent, rather than
                     // becoming zero.
                     row.ParentXSETID = reader.GetNullableInt32(parentXSETIDOrdinal);

@@ -23,7 +23,7 @@ namespace PxeServices.Insurance.Policy.XSet
             xsetHeaderIDParam.Value = xsetHeaderID;
             using (IDataReader reader = database.ExecuteReader(command))
             {
-                int rowOrdinal = reader.GetOrdinal("XSetID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
                 int parentXSETIDOrdinal = reader.GetOrdinal("ParentXSETID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int descriptionOrdinal = reader.GetOrdinal("Description");
@@ -39,7 +39,7 @@ namespace PxeServices.Insurance.Policy.XSet
                     var row = new DwellValuationItemRow();
 
                     // XSetID must be non-NULL, since it is read with GetInt32.
-                    row.XSetID = reader.GetInt32(rowOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
                     row.ParentXSETID = reader.GetNullableInt32(parentXSETIDOrdinal);
                     row.LinkInd = reader.GetNullableInt32(linkIndOrdinal);
                     row.Description = reader.GetDefaultableString(descriptionOrdinal);

@@ -23,7 +23,7 @@ namespace PxeServices.Insurance.Policy.XSet
             xsetHeaderIDParam.Value = xsetHeaderID;
             using (IDataReader reader = database.ExecuteReader(command))
             {
-                int rowOrdinal = reader.GetOrdinal("XSetID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
                 int refXSETIDOrdinal = reader.GetOrdinal("RefXSETID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int eRISAIndOrdinal = reader.GetOrdinal("ERISAInd");
@@ -40,7 +40,7 @@ namespace PxeServices.Insurance.Policy.XSet
 
                     // XSetID is read without a null check. A NULL value in this column would
                     // throw.
-                    row.XSetID = reader.GetInt32(rowOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
                     row.RefXSETID = reader.GetNullableInt32(refXSETIDOrdinal);
                     row.LinkInd = reader.GetNullableInt32(linkIndOrdinal);
                     row.ERISAInd = reader.GetDefaultableString(eRISAIndOrdinal);

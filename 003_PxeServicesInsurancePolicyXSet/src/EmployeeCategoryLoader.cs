@@ -22,7 +22,7 @@ namespace PxeServices.Insurance.Policy.XSet
             xsetHeaderIDParam.Value = xsetHeaderID;
             using (IDataReader reader = database.ExecuteReader(command))
             {
-                int rowOrdinal = reader.GetOrdinal("XSetID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
                 int parentXSETIDOrdinal = reader.GetOrdinal("ParentXSETID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int categoryCdOrdinal = reader.GetOrdinal("CategoryCd");
@@ -32,7 +32,7 @@ namespace PxeServices.Insurance.Policy.XSet
                 {
                     var row = new EmployeeCategoryRow();
 
-                    row.XSetID = reader.GetInt32(rowOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
                     row.ParentXSETID = reader.GetNullableInt32(parentXSETIDOrdinal);
                     row.LinkInd = reader.GetNullableInt32(linkIndOrdinal);
                     row.CategoryCd = reader.GetDefaultableString(categoryCdOrdinal);

@@ -23,7 +23,7 @@ namespace PxeServices.Insurance.Policy.XSet
             xsetHeaderIDParam.Value = xsetHeaderID;
             using (IDataReader reader = database.ExecuteReader(command))
             {
-                int rowOrdinal = reader.GetOrdinal("XSetID");
+                int xsetIDOrdinal = reader.GetOrdinal("XSetID");
                 int linkIndOrdinal = reader.GetOrdinal("LinkInd");
                 int totalOfficersOrdinal = reader.GetOrdinal("TotalOfficers");
                 int totalNonOfficerEmpOrdinal = reader.GetOrdinal("TotalNonOfficerEmp");
@@ -36,7 +36,7 @@ namespace PxeServices.Insurance.Policy.XSet
 
                     // XSetID is the only column that must never be NULL, because it is read with
                     // GetInt32.
-                    row.XSetID = reader.GetInt32(rowOrdinal);
+                    row.XSetID = reader.GetInt32(xsetIDOrdinal);
                     row.LinkInd = reader.GetNullableInt32(linkIndOrdinal);
                     // Each total stays null when missing, so a reader of the row can tell an unset
                     // total from a zero total.

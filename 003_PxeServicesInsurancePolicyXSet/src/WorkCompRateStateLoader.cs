@@ -39,18 +39,18 @@ namespace PxeServices.Insurance.Policy.XSet
                 var anniversaryRtgDtIndex = reader.GetOrdinal("AnniversaryRtgDt");
                 var depositAmtIndex = reader.GetOrdinal("DepositAmt");
                 var govClsCdIndex = reader.GetOrdinal("GoverningClsCd");
-                var lenRetroRrgPlanIndex = reader.GetOrdinal("LenRetroRtgPlan");
+                var lenRetroRtgPlanIndex = reader.GetOrdinal("LenRetroRtgPlan");
                 var naicCdIndex = reader.GetOrdinal("NAICCd");
                 var nccIidNoIndex = reader.GetOrdinal("NCCIIDNo");
                 var ppdCdIndex = reader.GetOrdinal("ParticipatingPlanDescCd");
                 var ppiIndIndex = reader.GetOrdinal("ParticipatingPlanInd");
-                var retroRrgPlanCdIndex = reader.GetOrdinal("RetroRtgPlanCd");
+                var retroRtgPlanCdIndex = reader.GetOrdinal("RetroRtgPlanCd");
                 var safetyGrpIndIndex = reader.GetOrdinal("SafetyGrpInd");
                 var stateCdIndex = reader.GetOrdinal("StateCd");
                 var totPayrollAmtIndex = reader.GetOrdinal("TotalPayrollAmt");
                 var ratingBureauIdIndex = reader.GetOrdinal("RatingBureauId");
                 var employerIdIndex = reader.GetOrdinal("EmployerId");
-                var estAnPremAmt = reader.GetOrdinal("EstAnnPremAmt");
+                var estAnnPremAmtIndex = reader.GetOrdinal("EstAnnPremAmt");
                 var estTotAnnPremAmtIndex = reader.GetOrdinal("EstTotalAnnPremAmt");
                 var coinsLimitIndex = reader.GetOrdinal("CoinsLimit");
 
@@ -67,18 +67,18 @@ namespace PxeServices.Insurance.Policy.XSet
                         AnniversaryRtgDt = reader.GetNullableDateTime(anniversaryRtgDtIndex),
                         DepositAmt = reader.GetNullableDecimal(depositAmtIndex),
                         GoverningClsCd = reader.GetDefaultableString(govClsCdIndex),
-                        LenRetroRtgPlan = reader.GetNullableInt32(lenRetroRrgPlanIndex),
+                        LenRetroRtgPlan = reader.GetNullableInt32(lenRetroRtgPlanIndex),
                         NAICCd = reader.GetDefaultableString(naicCdIndex),
                         NCCIIDNo = reader.GetNullableDecimal(nccIidNoIndex),
                         ParticipatingPlanDescCd = reader.GetDefaultableString(ppdCdIndex),
                         ParticipatingPlanInd = reader.GetDefaultableString(ppiIndIndex),
-                        RetroRtgPlanCd = reader.GetDefaultableString(retroRrgPlanCdIndex),
+                        RetroRtgPlanCd = reader.GetDefaultableString(retroRtgPlanCdIndex),
                         SafetyGrpInd = reader.GetDefaultableString(safetyGrpIndIndex),
                         StateCd = reader.GetDefaultableString(stateCdIndex),
                         TotalPayrollAmt = reader.GetNullableDecimal(totPayrollAmtIndex),
                         RatingBureauId = reader.GetDefaultableString(ratingBureauIdIndex),
                         EmployerId = reader.GetDefaultableString(employerIdIndex),
-                        EstAnnPremAmt = reader.GetNullableDecimal(estAnPremAmt),
+                        EstAnnPremAmt = reader.GetNullableDecimal(estAnnPremAmtIndex),
                         EstTotalAnnPremAmt = reader.GetNullableDecimal(estTotAnnPremAmtIndex),
                         CoinsLimit = reader.GetNullableInt16(coinsLimitIndex)
                     };

@@ -35,8 +35,7 @@ namespace PxeServices.Insurance.Policy.XSet
                 // Ordinals are looked up once, before the loop, so each of the many columns is
                 // read by index on every row instead of being matched by name again.
                 var xsetIdIndex = reader.GetOrdinal("XSetID");
-                // The local is named linkIdIndex, but it holds the ordinal of the LinkInd column.
-                var linkIdIndex = reader.GetOrdinal("LinkInd");
+                var linkIndIndex = reader.GetOrdinal("LinkInd");
                 var taxLienBankruptyIndIndex = reader.GetOrdinal("TaxLiensBankruptcyInd");
                 var estmAnnRevenueIndex = reader.GetOrdinal("EstmAnnRevenue");
                 var workFromHomeIndIndex = reader.GetOrdinal("WorkFromHomeInd");
@@ -88,7 +87,7 @@ namespace PxeServices.Insurance.Policy.XSet
                     var uniqueElement = new WorkCompUniqueElementRow
                     {
                         XSetID = reader.GetInt32(xsetIdIndex),
-                        LinkInd = reader.GetNullableInt32(linkIdIndex),
+                        LinkInd = reader.GetNullableInt32(linkIndIndex),
                         TaxLiensBankruptcyInd = reader.GetDefaultableString(taxLienBankruptyIndIndex),
                         EstmAnnRevenue = reader.GetNullableInt32(estmAnnRevenueIndex),
                         WorkFromHomeInd = reader.GetDefaultableString(workFromHomeIndIndex),
