@@ -102,9 +102,9 @@ namespace PxeServices.Crm
 		/// </summary>
         /// <param name="clsResults">The collection object that will hold the appointments.</param>
         /// <param name="clsReader">The reader containing the appointments.</param>
-        /// <param name="bHasReminderFields">Whether the reader holds the recurrence fields.</param>
+        /// <param name="bHasRecurrenceFields">Whether the reader holds the recurrence fields.</param>
         /// <param name="IncludeDeletes">Whether the reader holds the deleted indicator.</param>
-		private void BuildAppointmentsFromReader(AppointmentList clsResults, System.Data.IDataReader clsReader, bool bHasReminderFields, bool IncludeDeletes)
+		private void BuildAppointmentsFromReader(AppointmentList clsResults, System.Data.IDataReader clsReader, bool bHasRecurrenceFields, bool IncludeDeletes)
 		{
 			//Ordinals
 			int iAppointmentIdOrd = 0;
@@ -161,19 +161,19 @@ namespace PxeServices.Crm
 			int iPatternCdeOrd = -1;
 			int iDayFlagsOrd = -1;
 			int iIterationCdeOrd = -1;
-			int iInternalCdeOrd = -1;
+			int iIntervalCdeOrd = -1;
 			int iDayNoOrd = -1;
 			int iMonthNoOrd = -1;
 			int iEveryOrd = -1;
 			int iRecurEndDtOrd = -1;
 
-			if(bHasReminderFields)
+			if(bHasRecurrenceFields)
 			{
 				iRecurrenceIdOrd = clsReader.GetOrdinal("RecurrenceID");
 				iPatternCdeOrd = clsReader.GetOrdinal("PatternCde");
 				iDayFlagsOrd = clsReader.GetOrdinal("DayFlags");
 				iIterationCdeOrd = clsReader.GetOrdinal("IterationCde");
-				iInternalCdeOrd = clsReader.GetOrdinal("IntervalCde");
+				iIntervalCdeOrd = clsReader.GetOrdinal("IntervalCde");
 				iDayNoOrd = clsReader.GetOrdinal("DayNo");
 				iMonthNoOrd = clsReader.GetOrdinal("MonthNo");
 				iEveryOrd = clsReader.GetOrdinal("Every");
@@ -230,14 +230,14 @@ namespace PxeServices.Crm
 				}
 
 				//Recurrence
-				if(bHasReminderFields)
+				if(bHasRecurrenceFields)
 				{
 					appointment.Recurrence = new Recurrence();
 					appointment.Recurrence.RecurrenceId = clsReader.GetInt32(iRecurrenceIdOrd);
 					appointment.Recurrence.PatternCde = clsReader.GetByte(iPatternCdeOrd);
 					appointment.Recurrence.DayFlags = clsReader.GetByte(iDayFlagsOrd);
 					appointment.Recurrence.IterationCde = clsReader.GetByte(iIterationCdeOrd);
-					appointment.Recurrence.IntervalCde = clsReader.GetByte(iInternalCdeOrd);
+					appointment.Recurrence.IntervalCde = clsReader.GetByte(iIntervalCdeOrd);
 					appointment.Recurrence.DayNo = clsReader.GetByte(iDayNoOrd);
 					appointment.Recurrence.MonthNo = clsReader.GetByte(iMonthNoOrd);
 					appointment.Recurrence.Every = clsReader.GetByte(iEveryOrd);

@@ -572,31 +572,31 @@ namespace PxeServices.Crm
                }
                switch (sqlReader.GetByte(iRollodexTypeOrdinal))
                {
-                  case (byte)1:
+                  case 1:
                      cirec.ProfileId = sqlReader.GetDefaultableInt32(iProfileOrdinal);
                      cirec.FullName = sqlReader.GetDefaultableString(iFullNameOrdinal);
                      cirec.PrimaryPhone = AppendImportExt(sqlReader.GetDefaultableString(iValueOrdinal), sqlReader.GetDefaultableInt32(iExtOrdinal));
                      hasContent = true;
                      break;
-                  case (byte)2:
+                  case 2:
                      cirec.ProfileId = sqlReader.GetDefaultableInt32(iProfileOrdinal);
                      cirec.FullName = sqlReader.GetDefaultableString(iFullNameOrdinal);
                      cirec.BuisnessPhone = AppendImportExt(sqlReader.GetDefaultableString(iValueOrdinal), sqlReader.GetDefaultableInt32(iExtOrdinal));
                      hasContent = true;
                      break;
-                  case (byte)3:
+                  case 3:
                      cirec.ProfileId = sqlReader.GetDefaultableInt32(iProfileOrdinal);
                      cirec.FullName = sqlReader.GetDefaultableString(iFullNameOrdinal);
                      cirec.Fax = AppendImportExt(sqlReader.GetDefaultableString(iValueOrdinal), sqlReader.GetDefaultableInt32(iExtOrdinal));
                      hasContent = true;
                      break;
-                  case (byte)101:
+                  case 101:
                      cirec.ProfileId = sqlReader.GetDefaultableInt32(iProfileOrdinal);
                      cirec.FullName = sqlReader.GetDefaultableString(iFullNameOrdinal);
                      cirec.Email1 = sqlReader.GetDefaultableString(iValueOrdinal);
                      hasContent = true;
                      break;
-                  case (byte)102:
+                  case 102:
                      cirec.ProfileId = sqlReader.GetDefaultableInt32(iProfileOrdinal);
                      cirec.FullName = sqlReader.GetDefaultableString(iFullNameOrdinal);
                      if (iEmailCount == 0)
@@ -605,7 +605,7 @@ namespace PxeServices.Crm
                      { cirec.Email3 = sqlReader.GetDefaultableString(iValueOrdinal); iEmailCount++; }
                      hasContent = true;
                      break;
-                  case (byte)153:
+                  case 153:
                      cirec.ProfileId = sqlReader.GetDefaultableInt32(iProfileOrdinal);
                      cirec.FullName = sqlReader.GetDefaultableString(iFullNameOrdinal);
                      cirec.MobilePhone= sqlReader.GetDefaultableString(iValueOrdinal);
@@ -2020,7 +2020,7 @@ namespace PxeServices.Crm
          int iHasComment = 0;
          int iSubmissionID = 0;
 
-         ProspectSummaryBase.Submission pol = null;
+         ProspectSummaryBase.Submission submission = null;
 
          iPolicyIDOrdinal = clsReader.GetOrdinal("PolicyID");
          iPolicyNoOrdinal = clsReader.GetOrdinal("PolicyNo");
@@ -2035,62 +2035,62 @@ namespace PxeServices.Crm
 
          while (clsReader.Read())
          {
-            pol = new ProspectSummaryBase.Submission();
+            submission = new ProspectSummaryBase.Submission();
 
 
             if (!clsReader.IsDBNull(iPolicyIDOrdinal))
             {
-               pol.PolicyID = clsReader.GetInt32(iPolicyIDOrdinal);
+               submission.PolicyID = clsReader.GetInt32(iPolicyIDOrdinal);
             }
 
             if (!clsReader.IsDBNull(iPolicyNoOrdinal))
             {
-               pol.PolicyNo = clsReader.GetString(iPolicyNoOrdinal);
+               submission.PolicyNo = clsReader.GetString(iPolicyNoOrdinal);
             }
 
             if (!clsReader.IsDBNull(iStatusOrdinal))
             {
-               pol.Status = clsReader.GetString(iStatusOrdinal);
+               submission.Status = clsReader.GetString(iStatusOrdinal);
             }
 
             if (!clsReader.IsDBNull(iEffDtOrdinal))
             {
-               pol.EffDt = clsReader.GetDateTime(iEffDtOrdinal);
+               submission.EffDt = clsReader.GetDateTime(iEffDtOrdinal);
             }
 
             if (!clsReader.IsDBNull(iLOBCodeOrdinal))
             {
-               pol.LOBCd = clsReader.GetString(iLOBCodeOrdinal);
+               submission.LOBCd = clsReader.GetString(iLOBCodeOrdinal);
             }
 
             if (!clsReader.IsDBNull(iProducerOrdinal))
             {
-               pol.ProducerName = clsReader.GetString(iProducerOrdinal);
+               submission.ProducerName = clsReader.GetString(iProducerOrdinal);
             }
 
             if (!clsReader.IsDBNull(iCSROrdinal))
             {
-               pol.CSRName = clsReader.GetString(iCSROrdinal);
+               submission.CSRName = clsReader.GetString(iCSROrdinal);
             }
 
             if (!clsReader.IsDBNull(iCompanyLogoOrdinal))
             {
-               pol.CompanyLogo = clsReader.GetString(iCompanyLogoOrdinal);
+               submission.CompanyLogo = clsReader.GetString(iCompanyLogoOrdinal);
             }
 
             if (!clsReader.IsDBNull(iHasComment))
             {
                if (clsReader.GetString(iHasComment) == "CommentLogo")
                {
-                  pol.HasComment = true;
+                  submission.HasComment = true;
                }
             }
             if (!clsReader.IsDBNull(iSubmissionID))
             {
-               pol.SubmissionID = clsReader.GetInt32(iSubmissionID);
+               submission.SubmissionID = clsReader.GetInt32(iSubmissionID);
             }
 
-            clsSummary.Submissions.Add(pol);
+            clsSummary.Submissions.Add(submission);
          }
 
       }
@@ -2259,7 +2259,7 @@ namespace PxeServices.Crm
 
          SqlCommand cmd = new SqlCommand(strSQL);
 
-         int iOutput;
+         int profileID;
 
          SqlParameter clsParam;
 
@@ -2371,7 +2371,7 @@ namespace PxeServices.Crm
 
 
 
-         iOutput = Convert.ToInt32(cmd.Parameters["@ProfileIDOUT"].Value);
+         profileID = Convert.ToInt32(cmd.Parameters["@ProfileIDOUT"].Value);
 
 
          int iActBranchID = 1;
@@ -2428,7 +2428,7 @@ namespace PxeServices.Crm
 
          clsParam = cmd.Parameters.Add("@ProfileID", SqlDbType.Int);
 
-         clsParam.Value = iOutput;
+         clsParam.Value = profileID;
 
 
 
@@ -2497,7 +2497,7 @@ namespace PxeServices.Crm
 
             clsParam = cmd.Parameters.Add("@ProfileID", SqlDbType.Int);
 
-            clsParam.Value = iOutput;
+            clsParam.Value = profileID;
 
 
 

@@ -56,7 +56,7 @@ namespace PxeServices.Crm
                 int contactIDOrdinal = reader.GetOrdinal("ContactID");
                 int activeOrdinal = reader.GetOrdinal("Active");
                 // RelationID is mapped to OwnerProfileId.
-                int owernProfileID = reader.GetOrdinal("RelationID");
+                int ownerProfileIdOrdinal = reader.GetOrdinal("RelationID");
                 int addressOrdinal = reader.GetOrdinal("Address");
                 int cityOrdinal = reader.GetOrdinal("City");
                 int stateOrdinal = reader.GetOrdinal("State");
@@ -72,7 +72,7 @@ namespace PxeServices.Crm
                     contactResult.ContactCategory = reader.GetDefaultableString(contactCategoryOrdinal);
                     contactResult.ContactId = reader.GetDefaultableString(contactIDOrdinal);
                     contactResult.IsActive = reader.GetDefaultableBoolean(activeOrdinal);
-                    contactResult.OwnerProfileId = reader.GetDefaultableInt32(owernProfileID);
+                    contactResult.OwnerProfileId = reader.GetDefaultableInt32(ownerProfileIdOrdinal);
 
                     contactResult.Address = reader.GetDefaultableString(addressOrdinal);
                     contactResult.City = reader.GetDefaultableString(cityOrdinal);
@@ -114,7 +114,7 @@ namespace PxeServices.Crm
                 int contactCategoryOrdinal = reader.GetOrdinal("ContactCategory");
                 int contactIDOrdinal = reader.GetOrdinal("ContactID");
                 int activeOrdinal = reader.GetOrdinal("Active");
-                int owernProfileID = reader.GetOrdinal("RelationID");
+                int ownerProfileIdOrdinal = reader.GetOrdinal("RelationID");
 
                 while (reader.Read())
                 {
@@ -126,7 +126,7 @@ namespace PxeServices.Crm
                     contactResult.ContactCategory = reader.GetDefaultableString(contactCategoryOrdinal);
                     contactResult.ContactId = reader.GetDefaultableString(contactIDOrdinal);
                     contactResult.IsActive = reader.GetDefaultableBoolean(activeOrdinal);
-                    contactResult.OwnerProfileId = reader.GetDefaultableInt32(owernProfileID);
+                    contactResult.OwnerProfileId = reader.GetDefaultableInt32(ownerProfileIdOrdinal);
 
                     returnList.Add(contactResult);
                     count++;
@@ -179,7 +179,7 @@ namespace PxeServices.Crm
 
 
                 int lastProfileID = -1;
-                int email = 0;
+                int emailCount = 0;
                 // The phone and extra e-mail fields start empty rather than null, so contacts
                 // without them serialize as empty strings; Email1 is left unset.
                 contactImport = new ContactImport();
@@ -206,7 +206,7 @@ namespace PxeServices.Crm
                         contactImport.MobilePhone = string.Empty;
                         contactImport.PrimaryPhone = string.Empty;
                         validContact = false;
-                        email = 0;
+                        emailCount = 0;
                     }
 
                     // GetByte assumes RollodexMethodTypeID is a tinyint column; a wider type would
@@ -255,15 +255,15 @@ namespace PxeServices.Crm
                                 // Only the first two type-102 rows of a contact are kept, in
                                 // Email2 then Email3; any further ones are dropped. The counter is
                                 // reset whenever a new contact starts.
-                                if (email == 0)
+                                if (emailCount == 0)
                                 {
                                     contactImport.Email2 = reader.GetDefaultableString(ValueOrdinal);
-                                    email++;
+                                    emailCount++;
                                 }
-                                else if (email == 1)
+                                else if (emailCount == 1)
                                 {
                                     contactImport.Email3 = reader.GetDefaultableString(ValueOrdinal);
-                                    email++;
+                                    emailCount++;
                                 }
                                 validContact = true;
                                 break;
@@ -376,7 +376,7 @@ namespace PxeServices.Crm
             if (newContactProfile.Email.Length > 0)
             {
                 //assume email to start
-                byte email = 1;
+                byte emailTypeID = 1;
 
                 // When no type is described as 'Email', no row is read and the value 1 set above
                 // is used. GetByte again assumes a tinyint column.
@@ -386,7 +386,7 @@ namespace PxeServices.Crm
                     int emailIndex = rdr.GetOrdinal("RollodexMethodTypeID");
                     while (rdr.Read())
                     {
-                        email = rdr.GetByte(emailIndex);
+                        emailTypeID = rdr.GetByte(emailIndex);
                     }
                 }
 
@@ -395,7 +395,7 @@ namespace PxeServices.Crm
                 param = sc3.Parameters.Add("@ProfileID", System.Data.SqlDbType.Int);
                 param.Value = newProfileId;
                 param = sc3.Parameters.Add("@RollodexMethodTypeID", System.Data.SqlDbType.Int);
-                param.Value = email;
+                param.Value = emailTypeID;
                 // No size is given for these two parameters, so SqlClient infers the size from the
                 // value.
                 param = sc3.Parameters.Add("@Value", System.Data.SqlDbType.VarChar);

@@ -45,12 +45,12 @@ namespace PxeServices.Crm
                 int profileIdIdx = reader.GetOrdinal("ProfileId");
                 int sortNameIdx = reader.GetOrdinal("SortName");
                 int profileCodeIdx = reader.GetOrdinal("IndividualCode");
-                int activeIdIdx = reader.GetOrdinal("Active");
+                int activeIdx = reader.GetOrdinal("Active");
                 int ownerProfileIdIdx = reader.GetOrdinal("RelationID");
-                int addressIdIdx = reader.GetOrdinal("Address");
-                int cityIdIdx = reader.GetOrdinal("City");
-                int stateIdIdx = reader.GetOrdinal("State");
-                int zipIdIdx = reader.GetOrdinal("Zip");
+                int addressIdx = reader.GetOrdinal("Address");
+                int cityIdx = reader.GetOrdinal("City");
+                int stateIdx = reader.GetOrdinal("State");
+                int zipIdx = reader.GetOrdinal("Zip");
 
                 while (reader.Read())
                 {
@@ -60,12 +60,12 @@ namespace PxeServices.Crm
                     result.IndividualName = reader.GetDefaultableString(indivNameIdx);
                     result.SortName = reader.GetDefaultableString(sortNameIdx);
                     result.IndividualCode = reader.GetDefaultableString(profileCodeIdx);
-                    result.IsActive = reader.GetDefaultableBoolean(activeIdIdx);
+                    result.IsActive = reader.GetDefaultableBoolean(activeIdx);
                     result.OwnerProfileId = reader.GetDefaultableInt32(ownerProfileIdIdx);
-                    result.Address = reader.GetDefaultableString(addressIdIdx);
-                    result.City = reader.GetDefaultableString(cityIdIdx);
-                    result.State = reader.GetDefaultableString(stateIdIdx);
-                    result.ZipCode = reader.GetDefaultableString(zipIdIdx);
+                    result.Address = reader.GetDefaultableString(addressIdx);
+                    result.City = reader.GetDefaultableString(cityIdx);
+                    result.State = reader.GetDefaultableString(stateIdx);
+                    result.ZipCode = reader.GetDefaultableString(zipIdx);
 
                     resultList.Add(result);
                 }
@@ -103,7 +103,7 @@ namespace PxeServices.Crm
                 int profileIdIdx = reader.GetOrdinal("ProfileId");
                 int sortNameIdx = reader.GetOrdinal("SortName");
                 int profileCodeIdx = reader.GetOrdinal("IndividualCode");
-                int activeIdIdx = reader.GetOrdinal("Active");
+                int activeIdx = reader.GetOrdinal("Active");
                 int ownerProfileIdIdx = reader.GetOrdinal("RelationID");
 
                 while (reader.Read())
@@ -114,7 +114,7 @@ namespace PxeServices.Crm
                     result.IndividualName = reader.GetDefaultableString(indivNameIdx);
                     result.SortName = reader.GetDefaultableString(sortNameIdx);
                     result.IndividualCode = reader.GetDefaultableString(profileCodeIdx);
-                    result.IsActive = reader.GetDefaultableBoolean(activeIdIdx);
+                    result.IsActive = reader.GetDefaultableBoolean(activeIdx);
                     result.OwnerProfileId = reader.GetDefaultableInt32(ownerProfileIdIdx);
 
                     resultList.Add(result);
@@ -420,8 +420,7 @@ namespace PxeServices.Crm
                     // the list wins.
                     Int32 chosenProfileType = newIndividualProfile.ProfileTypeID;
                     Agency ag = new Agency();
-                    ProfileTypeList ptList = new ProfileTypeList();
-                    ptList = ag.GetProfileTypeList();
+                    ProfileTypeList ptList = ag.GetProfileTypeList();
                     foreach (ProfileType pt in ptList)
                     {
                         if (pt.Description == "Client Individual")
@@ -445,8 +444,7 @@ namespace PxeServices.Crm
                     // in the list wins.
                     Int32 chosenProfileType = newIndividualProfile.ProfileTypeID;
                     Agency ag = new Agency();
-                    ProfileTypeList ptList = new ProfileTypeList();
-                    ptList = ag.GetProfileTypeList();
+                    ProfileTypeList ptList = ag.GetProfileTypeList();
                     foreach (ProfileType pt in ptList)
                     {
                         if (pt.Description == "Contact Individual")

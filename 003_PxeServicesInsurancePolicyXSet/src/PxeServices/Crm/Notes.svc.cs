@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using PxeServices.Documents;
 
 namespace PxeServices.Crm
 {
@@ -39,41 +40,34 @@ namespace PxeServices.Crm
                         {
                             defaultType = noteTypeId;
                         }
-                        //2 is Claim
-                        //13 is Service
-                        if (((refIDType == 2 || refIDType == 13) && description.ToLower().Equals("claim")))
+                        if (((refIDType == (int)TFObjectTypes.Claim || refIDType == (int)TFObjectTypes.Service) && description.ToLower().Equals("claim")))
                         {
                             return noteTypeId;
                         }
 
                         // 3 is LOB policy
                         // 12 is Status Ban (was Policy)
-                        if ((refIDType == 3 || refIDType == 12) && (description.ToLower().Equals("policy")))
+                        if ((refIDType == (int)TFObjectTypes.Policy || refIDType == (int)TFObjectTypes.StatusBan) && (description.ToLower().Equals("policy")))
                         {
                             return noteTypeId;
                         }
-                        // 14 is Contact
-                        if (refIDType == 14 && (description.ToLower().Equals("contact")))
+                        if (refIDType == (int)TFObjectTypes.Contact && (description.ToLower().Equals("contact")))
                         {
                             return noteTypeId;
                         }
-                        // 15 is Individual
-                        if (refIDType == 15 && (description.ToLower().Equals("individual")))
+                        if (refIDType == (int)TFObjectTypes.Individual && (description.ToLower().Equals("individual")))
                         {
                             return noteTypeId;
                         }
-                        // 0 is Client
-                        if (refIDType == 0 && (description.ToLower().Equals("client")))
+                        if (refIDType == (int)TFObjectTypes.Client && (description.ToLower().Equals("client")))
                         {
                             return noteTypeId;
                         }
-                        // 16is Prospect
-                        if (refIDType == 16 && (description.ToLower().Equals("prospect")))
+                        if (refIDType == (int)TFObjectTypes.Prospect && (description.ToLower().Equals("prospect")))
                         {
                             return noteTypeId;
                         }
-                        // 17 is Submission
-                        if (refIDType == 17 && (description.ToLower().Equals("submission")))
+                        if (refIDType == (int)TFObjectTypes.Submission && (description.ToLower().Equals("submission")))
                         {
                             return noteTypeId;
                         }
@@ -108,7 +102,7 @@ namespace PxeServices.Crm
 
             // These reference types must line up with the refIDType values that GetNoteTypes maps.
             // A new contact-like type needs adding in both places.
-            if (refIDType == 14 || refIDType == 15 || refIDType == 0 || refIDType == 16 || refIDType == 17)
+            if (refIDType == (int)TFObjectTypes.Contact || refIDType == (int)TFObjectTypes.Individual || refIDType == (int)TFObjectTypes.Client || refIDType == (int)TFObjectTypes.Prospect || refIDType == (int)TFObjectTypes.Submission)
             {
                 // Original refID was the individual person ID of the contact, was causing a foreign key constraint 
                 // When inserting into Notes_RefType table. Setting refID the same as profileID since Notes_RefType requires a RefID to be valid Contact ID
@@ -189,7 +183,7 @@ namespace PxeServices.Crm
                     // The string comparison means the recurrence type must be exactly "none", in
                     // any case, to count as non-recurring. Any other text, including an empty
                     // string, sets the reoccurring flag.
-                    if (note.RecurrenceType.ToString().ToLower() == "none")
+                    if (note.RecurrenceType.ToLower() == "none")
                     {
                         SQLCommand.Parameters.Add("@ReoccurringInd", System.Data.SqlDbType.Bit);
                         SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 0;
@@ -238,7 +232,7 @@ namespace PxeServices.Crm
                             // The new appointment ID is read from the first column as a decimal
                             // and converted. If no row comes back, appID stays 0, and the
                             // recurrence and assignment rows are then written with appointment 0.
-                            appID = Convert.ToInt32(((IDataRecord)dataReader).GetDecimal(0));
+                            appID = Convert.ToInt32(dataReader.GetDecimal(0));
                         }
                     }
                 }
@@ -250,7 +244,7 @@ namespace PxeServices.Crm
 
                 // The recurrence is attached to the appointment just created, so this step depends
                 // on appID from the block above.
-                if (note.RecurrenceType.ToString().ToLower() != "none")
+                if (note.RecurrenceType.ToLower() != "none")
                 {
                     int dayFlags, iterationCde, intervalCde;
                     try
@@ -260,17 +254,17 @@ namespace PxeServices.Crm
                         SQLCommand.CommandType = CommandType.StoredProcedure;
                         SQLCommand.Parameters.Add("@AppointmentID", System.Data.SqlDbType.Int);
                         SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = appID;
-                        if (note.RecurrenceType.ToString().ToLower() == "daily")
+                        if (note.RecurrenceType.ToLower() == "daily")
                         {
                             SQLCommand.Parameters.Add("@PatternCde", System.Data.SqlDbType.TinyInt);
                             SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 1;
                         }
-                        else if (note.RecurrenceType.ToString().ToLower() == "weekly")
+                        else if (note.RecurrenceType.ToLower() == "weekly")
                         {
                             SQLCommand.Parameters.Add("@PatternCde", System.Data.SqlDbType.TinyInt);
                             SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 2;
                         }
-                        else if (note.RecurrenceType.ToString().ToLower() == "monthly")
+                        else if (note.RecurrenceType.ToLower() == "monthly")
                         {
                             SQLCommand.Parameters.Add("@PatternCde", System.Data.SqlDbType.TinyInt);
                             SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 3;
@@ -280,11 +274,11 @@ namespace PxeServices.Crm
                             SQLCommand.Parameters.Add("@PatternCde", System.Data.SqlDbType.TinyInt);
                             SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 4;
                         }
-                        if (note.RecurrenceType.ToString().ToLower() == "weekly")
+                        if (note.RecurrenceType.ToLower() == "weekly")
                         {
                             dayFlags = getDayFlags(note);
                         }
-                        else if (note.RecurrenceType.ToString().ToLower() == "daily" && note.RecurrenceDailyType.ToString().ToLower() == "weekday")
+                        else if (note.RecurrenceType.ToLower() == "daily" && note.RecurrenceDailyType.ToLower() == "weekday")
                         {
                             // This is Monday through Friday in the getDayFlags encoding:
                             // 2+4+8+16+32 = 62.
@@ -297,7 +291,7 @@ namespace PxeServices.Crm
 
                         // Only monthly and yearly patterns use an ordinal ("first" to "last").
                         // Daily and weekly always send iteration 0.
-                        if (note.RecurrenceType.ToString().ToLower() == "monthly" || note.RecurrenceType.ToString().ToLower() == "yearly")
+                        if (note.RecurrenceType.ToLower() == "monthly" || note.RecurrenceType.ToLower() == "yearly")
                         {
                             iterationCde = getIterationCde(note);
                         }
@@ -438,7 +432,7 @@ namespace PxeServices.Crm
                 // The description is the short start date plus the recurrence text. Example: a 3/4
                 // start with a daily repeat every 2 days becomes "3/4/… - Recurrence: Every 2
                 // days, Ending …".
-                if (note.RecurrenceType.ToString().ToLower() != "none")
+                if (note.RecurrenceType.ToLower() != "none")
                 {
                     SQLCommand.Parameters.Add("@ReminderDesc", System.Data.SqlDbType.VarChar);
                     SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = note.ReminderStart.ToShortDateString() + " - " + getRecurrenceDescription(note);
@@ -476,7 +470,7 @@ namespace PxeServices.Crm
                 SQLCommand.Parameters.Add("@NoteActionTypeID", System.Data.SqlDbType.Int);
                 SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 3;
 
-                if (note.RecurrenceType.ToString().ToLower() != "none")
+                if (note.RecurrenceType.ToLower() != "none")
                 {
                     SQLCommand.Parameters.Add("@Content", System.Data.SqlDbType.VarChar);
                     SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = note.ReminderStart.ToShortDateString() + " - " + getRecurrenceDescription(note);
@@ -547,7 +541,7 @@ namespace PxeServices.Crm
 
             int noteTypeID = GetNoteTypes(refIDType);
 
-            if (refIDType == 14 || refIDType == 15 || refIDType == 0 || refIDType == 16 || refIDType == 17)
+            if (refIDType == (int)TFObjectTypes.Contact || refIDType == (int)TFObjectTypes.Individual || refIDType == (int)TFObjectTypes.Client || refIDType == (int)TFObjectTypes.Prospect || refIDType == (int)TFObjectTypes.Submission)
             {
                 // Original refID was the individual person ID of the contact, was causing a foreign key constraint 
                 // When inserting into Notes_RefType table. Setting refID the same as profileID since Notes_RefType requires a RefID to be valid Contact ID
@@ -622,7 +616,7 @@ namespace PxeServices.Crm
                         SQLCommand.Parameters.Add("@AllDayInd", System.Data.SqlDbType.Bit);
                         SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 0;
 
-                        if (note.RecurrenceType.ToString().ToLower() == "none")
+                        if (note.RecurrenceType.ToLower() == "none")
                         {
                             SQLCommand.Parameters.Add("@ReoccurringInd", System.Data.SqlDbType.Bit);
                             SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 0;
@@ -671,7 +665,7 @@ namespace PxeServices.Crm
                                 // appID is declared outside the loop. If the reader returns no
                                 // row, this employee's rows reuse the previous employee's
                                 // appointment ID, or 0 for the first.
-                                appID = Convert.ToInt32(((IDataRecord)dataReader).GetDecimal(0));
+                                appID = Convert.ToInt32(dataReader.GetDecimal(0));
                             }
                         }
                     }
@@ -681,7 +675,7 @@ namespace PxeServices.Crm
                     }
 
 
-                    if (note.RecurrenceType.ToString().ToLower() != "none")
+                    if (note.RecurrenceType.ToLower() != "none")
                     {
                         int dayFlags, iterationCde, intervalCde;
                         try
@@ -691,17 +685,17 @@ namespace PxeServices.Crm
                             SQLCommand.CommandType = CommandType.StoredProcedure;
                             SQLCommand.Parameters.Add("@AppointmentID", System.Data.SqlDbType.Int);
                             SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = appID;
-                            if (note.RecurrenceType.ToString().ToLower() == "daily")
+                            if (note.RecurrenceType.ToLower() == "daily")
                             {
                                 SQLCommand.Parameters.Add("@PatternCde", System.Data.SqlDbType.TinyInt);
                                 SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 1;
                             }
-                            else if (note.RecurrenceType.ToString().ToLower() == "weekly")
+                            else if (note.RecurrenceType.ToLower() == "weekly")
                             {
                                 SQLCommand.Parameters.Add("@PatternCde", System.Data.SqlDbType.TinyInt);
                                 SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 2;
                             }
-                            else if (note.RecurrenceType.ToString().ToLower() == "monthly")
+                            else if (note.RecurrenceType.ToLower() == "monthly")
                             {
                                 SQLCommand.Parameters.Add("@PatternCde", System.Data.SqlDbType.TinyInt);
                                 SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 3;
@@ -711,11 +705,11 @@ namespace PxeServices.Crm
                                 SQLCommand.Parameters.Add("@PatternCde", System.Data.SqlDbType.TinyInt);
                                 SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 4;
                             }
-                            if (note.RecurrenceType.ToString().ToLower() == "weekly")
+                            if (note.RecurrenceType.ToLower() == "weekly")
                             {
                                 dayFlags = getDayFlags(note);
                             }
-                            else if (note.RecurrenceType.ToString().ToLower() == "daily" && note.RecurrenceDailyType.ToString().ToLower() == "weekday")
+                            else if (note.RecurrenceType.ToLower() == "daily" && note.RecurrenceDailyType.ToLower() == "weekday")
                             {
                                 // Weekday-only daily recurrence sends Monday to Friday as flags:
                                 // 2+4+8+16+32 = 62.
@@ -726,7 +720,7 @@ namespace PxeServices.Crm
                                 dayFlags = 0;
                             }
 
-                            if (note.RecurrenceType.ToString().ToLower() == "monthly" || note.RecurrenceType.ToString().ToLower() == "yearly")
+                            if (note.RecurrenceType.ToLower() == "monthly" || note.RecurrenceType.ToLower() == "yearly")
                             {
                                 iterationCde = getIterationCde(note);
                             }
@@ -856,7 +850,7 @@ namespace PxeServices.Crm
                     SQLCommand.Parameters.Add("@AppointmentID", System.Data.SqlDbType.Int);
                     SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = appID;
 
-                    if (note.RecurrenceType.ToString().ToLower() != "none")
+                    if (note.RecurrenceType.ToLower() != "none")
                     {
                         SQLCommand.Parameters.Add("@ReminderDesc", System.Data.SqlDbType.VarChar);
                         SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = note.ReminderStart.ToShortDateString() + " - " + getRecurrenceDescription(note);
@@ -892,7 +886,7 @@ namespace PxeServices.Crm
                 SQLCommand.Parameters.Add("@NoteActionTypeID", System.Data.SqlDbType.Int);
                 SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = 3;
 
-                if (note.RecurrenceType.ToString().ToLower() != "none")
+                if (note.RecurrenceType.ToLower() != "none")
                 {
                     SQLCommand.Parameters.Add("@Content", System.Data.SqlDbType.VarChar);
                     SQLCommand.Parameters[SQLCommand.Parameters.Count - 1].Value = note.ReminderStart.ToShortDateString() + " - " + getRecurrenceDescription(note);

@@ -128,7 +128,7 @@ namespace PxeServices.Documents
         private string GetSettingInternal(string path, int level, int contextKey)
         {
             CallContext PxeContext = new CallContext();
-            bool l=false;
+            bool found=false;
             string retVal=string.Empty ;
             try
             {
@@ -143,11 +143,11 @@ namespace PxeServices.Documents
                 {
                     if (recData.Read())
                     {
-                        l = true;
+                        found = true;
                         retVal = recData.GetString(0);
                     }
                 }
-                if (!l )
+                if (!found )
                     throw new Exception(path);
 
                 return retVal;

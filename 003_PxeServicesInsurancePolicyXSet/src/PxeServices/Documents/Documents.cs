@@ -109,7 +109,7 @@ namespace PxeServices.Documents
                 int filenameOrdinal = dr.GetOrdinal("Filename");
                 int docLinkOrdinal = dr.GetOrdinal("DocLink");
                 int lastUpdateDtOrdinal = dr.GetOrdinal("LastUpdated");
-                int lastPrintEmployeeIdOrdinal = dr.GetOrdinal("UpdatedBy");
+                int updatedByOrdinal = dr.GetOrdinal("UpdatedBy");
                 int refIdOrdinal = dr.GetOrdinal("RefID");
                 int groupNameOrdinal = dr.GetOrdinal("GroupName");
                 int lastPrintedDtOrdinal = dr.GetOrdinal("LastPrintedDt");
@@ -129,7 +129,7 @@ namespace PxeServices.Documents
                     docInfo.Filename = dr.GetDefaultableString(filenameOrdinal);
                     docInfo.DocLink = dr.GetDefaultableString(docLinkOrdinal);
                     docInfo.LastUpdateDt = dr.GetDefaultableDateTime(lastUpdateDtOrdinal);
-                    docInfo.LastUpdateEmployeeName = dr.GetDefaultableString(lastPrintEmployeeIdOrdinal);
+                    docInfo.LastUpdateEmployeeName = dr.GetDefaultableString(updatedByOrdinal);
                     docInfo.RefID = dr.GetDefaultableInt32(refIdOrdinal);
                     docInfo.GroupName = dr.GetDefaultableString(groupNameOrdinal);
                     docInfo.Ext = dr.GetDefaultableString(ExtOrdinal);

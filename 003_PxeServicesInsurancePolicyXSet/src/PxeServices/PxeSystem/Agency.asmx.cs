@@ -252,14 +252,14 @@ namespace PxeServices.PxeSystem {
 
             using (IDataReader drdLECategory = context.Agency.DatabaseProxy.ExecuteReader(mcom))
             {
-                int cIndex = drdLECategory.GetOrdinal("LECategoryID");
-                int dIndex = drdLECategory.GetOrdinal("Category");
+                int idIndex = drdLECategory.GetOrdinal("LECategoryID");
+                int categoryIndex = drdLECategory.GetOrdinal("Category");
 
                 while (drdLECategory.Read() == true)
                 {
                     LECategory objCat = new LECategory();
-                    objCat.ID = drdLECategory.GetInt32(cIndex);
-                    objCat.Category = drdLECategory.GetString(dIndex);
+                    objCat.ID = drdLECategory.GetInt32(idIndex);
+                    objCat.Category = drdLECategory.GetString(categoryIndex);
                     lstLECategory.Add(objCat);
                 }
             }
@@ -279,14 +279,14 @@ namespace PxeServices.PxeSystem {
             mcom = new SqlCommand(@"SELECT InputTagID, InputTag FROM dbo.LEInputTag ORDER BY InputTag");
             using (IDataReader drdfieldtag = context.Agency.DatabaseProxy.ExecuteReader(mcom))
             {
-                int cIndex = drdfieldtag.GetOrdinal("InputTagID");
-                int dIndex = drdfieldtag.GetOrdinal("InputTag");
+                int idIndex = drdfieldtag.GetOrdinal("InputTagID");
+                int tagIndex = drdfieldtag.GetOrdinal("InputTag");
 
                 while (drdfieldtag.Read() == true)
                 {
                     LEInputTag objfieldtag = new LEInputTag();
-                    objfieldtag.InputTagID = drdfieldtag.GetInt32(cIndex);
-                    objfieldtag.InputTag = drdfieldtag.GetString(dIndex);
+                    objfieldtag.InputTagID = drdfieldtag.GetInt32(idIndex);
+                    objfieldtag.InputTag = drdfieldtag.GetString(tagIndex);
                     lsttag.Add(objfieldtag);
                 }
             }
@@ -296,14 +296,14 @@ namespace PxeServices.PxeSystem {
                 mcom = new SqlCommand(@"SELECT LEInputTagID, InputTag FROM PHXSYS.dbo.LEInputTag ORDER BY LEInputTagID");
                 using (IDataReader drdfieldtag = context.Agency.DatabaseProxy.ExecuteReader(mcom))
                 {
-                    int cIndex = drdfieldtag.GetOrdinal("LEInputTagID");
-                    int dIndex = drdfieldtag.GetOrdinal("InputTag");
+                    int idIndex = drdfieldtag.GetOrdinal("LEInputTagID");
+                    int tagIndex = drdfieldtag.GetOrdinal("InputTag");
 
                     while (drdfieldtag.Read() == true)
                     {
                         LEInputTag objfieldtag = new LEInputTag();
-                        objfieldtag.InputTagID = drdfieldtag.GetInt32(cIndex);
-                        objfieldtag.InputTag = drdfieldtag.GetString(dIndex);
+                        objfieldtag.InputTagID = drdfieldtag.GetInt32(idIndex);
+                        objfieldtag.InputTag = drdfieldtag.GetString(tagIndex);
                         lsttag.Add(objfieldtag);
                     }
                 }

@@ -72,8 +72,8 @@ namespace PxeServices.PxeSystem {
         {
             try
             {
-                string wcfSetting = System.Configuration.ConfigurationManager.AppSettings[LOGREQUESTSETTING];
-                return !String.IsNullOrEmpty(wcfSetting) && bool.Parse(wcfSetting);
+                string requestLoggingSetting = System.Configuration.ConfigurationManager.AppSettings[LOGREQUESTSETTING];
+                return !String.IsNullOrEmpty(requestLoggingSetting) && bool.Parse(requestLoggingSetting);
             }
             catch { }
             return false;
