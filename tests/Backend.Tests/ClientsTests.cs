@@ -30,7 +30,7 @@ namespace Backend.Tests
         INSERT INTO RollodexMethod (ProfileID, RollodexMethodTypeID, Value, Ext) VALUES (101, 1, '5551234567', 12), (101, 3, '5559876543', NULL),
           (101, 101, 'info@acme.example', NULL), (101, 102, 'billing@acme.example', NULL), (101, 151, 'acme.example', NULL),
           (102, 101, 'jane@doe.example', NULL), (103, 101, 'secret@hidden.example', NULL), (104, 101, 'info@acme.example', NULL),
-          (105, 101, 'wile@acme.example', NULL), (105, 1, '5550001111', 3), (203, 101, 'zed@zenith.example', NULL);
+          (105, 101, 'wile@acme.example', NULL), (105, 1, '5550001111', 3), (203, 101, 'zed@zenith.example', NULL), (203, 1, '5554443333', NULL);
         INSERT INTO CompanyNAIC VALUES (7, 500, '12345');
         INSERT INTO Policy (PolicyID, CompanyNAICID, ProfileID, PolicyNo, Status, LOBCode, EffDt, ExpDt, Premium, Producer_EmployeeID) VALUES
           (301, 7, 101, 'CPP-301', 'Active', 'CPKGE', '2026-01-01', '2027-01-01', 2500, 11),
@@ -100,8 +100,8 @@ namespace Backend.Tests
       Assert.Equal((1, 1, 1), (tree.Policies.Count, tree.Claims.Count, tree.Individuals.Count));
 
       var prospect = Ann(c => c.GetProspectSummaryWithTree(1, 201));
-      Assert.Equal(("Zenith Bakery", "Commercial Prospect", "Q-302", "Zed Baker"),
-        (prospect.Name, prospect.ProspectType, prospect.Submissions.Single().PolicyNo, prospect.Individuals.Single().Name));
+      Assert.Equal(("Zenith Bakery", "Commercial Prospect", "Q-302", "Zed Baker", "555-444-3333"),
+        (prospect.Name, prospect.ProspectType, prospect.Submissions.Single().PolicyNo, prospect.Individuals.Single().Name, prospect.Individuals.Single().Phone));
 
       var html = Ann(c => c.GetProfileSummary(1, 101, "C"));
       Assert.Contains("<h1>Acme Roofing</h1>", html.SummaryHtml);

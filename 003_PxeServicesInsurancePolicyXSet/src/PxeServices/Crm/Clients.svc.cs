@@ -2150,6 +2150,7 @@ namespace PxeServices.Crm
                   }
                }
             }
+            indInfo.Phone = contact;
             if (!clsReader.IsDBNull(iEmailOrdinal))
             {
                indInfo.Email = clsReader.GetString(iEmailOrdinal);

@@ -75,6 +75,9 @@ namespace PxeServices.Crm
       public string Name { get; set; }
 
       [DataMember]
+      public string Phone { get; set; }
+
+      [DataMember]
       public string Email { get; set; }
 
       [DataMember]
