@@ -638,7 +638,7 @@ namespace TorveRio.WordPlugin
                 MessageBox.Show("An error occured during the SimpleSaveXELetterTemplate1 process: " + currentTemplateName + " .  " + e.Message, "Error", MessageBoxButtons.OK);
             }
 
-            if (!string.IsNullOrEmpty(fileExtension))
+            if (fileExtension != ".docx") // the template is saved as .docx below, whatever it was opened as
             {
                 fileExtension = ".docx";
             }
@@ -1386,7 +1386,7 @@ namespace TorveRio.WordPlugin
             // local copies have been made.
             string AgencyName = pxe_key.GetValue("AgencyName").ToString();
 
-            if (!string.IsNullOrEmpty(fileExtension)) //if we have defined a file extension..
+            if (fileExtension.ToLower() != ".let") //saved as .docx above; a legacy file keeps its extension
             {
                 try
                 {

@@ -71,6 +71,24 @@ namespace Backend.Tests
     }
 
     [Fact]
+    public void TheTemporaryCopyIsDeletedWithTheLastChunkOfAOneChunkOrWholeChunksFetch()
+    {
+      foreach (var chunkSize in new[] { 100000, 1250 })
+      {
+        var contents = new List<byte>();
+        var fetchID = "";
+        for (int sequence = 0; contents.Count < lease.Length; sequence++)
+        {
+          var chunk = Call("ann", d => d.GetDocumentContents(1, 1, false, 11, false, fetchID, sequence, chunkSize, false));
+          fetchID = chunk.FileFetchID;
+          contents.AddRange(chunk.Contents);
+        }
+        Assert.Equal(lease, contents.ToArray());
+        Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "docssvc", "Temp", fetchID)));
+      }
+    }
+
+    [Fact]
     public void ACertificateComesBackAsAPdfWithItsHolderAndInsurer()
     {
       var text = Encoding.ASCII.GetString(Call("ann", d => d.GetDocumentContents(1, 4, false, 11, false, "", 0, 100000, true)).Contents);

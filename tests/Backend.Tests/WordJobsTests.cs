@@ -219,6 +219,22 @@ namespace Backend.Tests
       Assert.Contains("welcome back.", File.ReadAllText(template));
       Assert.Equal(File.ReadAllBytes(Path.Combine(Temp, "Renewal.docx")), File.ReadAllBytes(template));
       Assert.Equal("1:11:7:Renewal", row());
+
+      // a template whose file has no extension is saved as .docx, and a legacy .let one keeps its extension
+      File.WriteAllText(Path.Combine(Temp, "Renewal"), @"<document><property name=""IsTorveRioTemplate"" type=""2"">true</property>
+        <property name=""PXE_TEMPLATENAME"" type=""4"">Renewal</property><text>See you soon.</text></document>");
+      app.Documents.Open(Path.Combine(Temp, "Renewal"));
+      Answering(form => { }, () => Click("btnSimpleSave"));
+      Assert.Contains("See you soon.", File.ReadAllText(template));
+      File.WriteAllText(Path.Combine(Temp, "Old.let"), @"<document><property name=""IsTorveRioTemplate"" type=""2"">true</property><text>Old letter &lt;&lt;Client Name&gt;&gt;</text></document>");
+      app.Documents.Open(Path.Combine(Temp, "Old.let"));
+      Answering(form =>
+      {
+        form.Controls["txtTemplateName"].Text = "Legacy";
+        Get<ComboBox>(form, "cboCategory").SelectedIndex = 0;
+        Press(form, "btnOK");
+      }, () => Click("btnSaveTemplate"));
+      Assert.Contains("Old letter", File.ReadAllText(Path.Combine(Store, "Templates", "001", "Legacy.let")));
     }
 
     [UiFact]

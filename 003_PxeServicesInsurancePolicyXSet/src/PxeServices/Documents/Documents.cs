@@ -261,7 +261,7 @@ namespace PxeServices.Documents
 
             if (docChunk.TotalLength > chunkSize || sequence > 0)
              {
- 		  		if((docChunk.TotalLength - (sequence * chunkSize)) >= chunkSize)
+ 		  		if((docChunk.TotalLength - (sequence * chunkSize)) > chunkSize)
  		  		{   
                      docChunk.Contents = new Byte[chunkSize];
                     currentChunkSize = chunkSize;
@@ -282,6 +282,7 @@ namespace PxeServices.Documents
              {
                 docChunk.Contents = new Byte[docChunk.TotalLength];
                 readFile.Read(docChunk.Contents, 0, (int)docChunk.TotalLength);
+                bLastChunk = true;
 
                 readFile.Close();
             }
