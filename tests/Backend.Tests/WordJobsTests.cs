@@ -199,14 +199,15 @@ namespace Backend.Tests
     [UiFact]
     public void SaveAsNewTemplateStoresTheTemplateAndSaveTemplateUploadsTheChange()
     {
-      Click("btnCreateTemplate");
-      app.ActiveDocument.Text = "Dear <<Client Name>>,";
-      Answering(form =>
+      void SaveAsNewTemplate(string name) => Answering(form =>
       {
-        form.Controls["txtTemplateName"].Text = "Renewal";
+        form.Controls["txtTemplateName"].Text = name;
         Get<ComboBox>(form, "cboCategory").SelectedIndex = 0;
         Press(form, "btnOK");
       }, () => Click("btnSaveTemplate"));
+      Click("btnCreateTemplate");
+      app.ActiveDocument.Text = "Dear <<Client Name>>,";
+      SaveAsNewTemplate("Renewal");
       Assert.Equal(new[] { "Save As TorveRio Letter Template" }, shown);
       var template = Path.Combine(Store, "Templates", "001", "Renewal.docx");
       Assert.Equal(File.ReadAllBytes(Path.Combine(Temp, "Renewal.docx")), File.ReadAllBytes(template));
@@ -228,12 +229,7 @@ namespace Backend.Tests
       Assert.Contains("See you soon.", File.ReadAllText(template));
       File.WriteAllText(Path.Combine(Temp, "Old.let"), @"<document><property name=""IsTorveRioTemplate"" type=""2"">true</property><text>Old letter &lt;&lt;Client Name&gt;&gt;</text></document>");
       app.Documents.Open(Path.Combine(Temp, "Old.let"));
-      Answering(form =>
-      {
-        form.Controls["txtTemplateName"].Text = "Legacy";
-        Get<ComboBox>(form, "cboCategory").SelectedIndex = 0;
-        Press(form, "btnOK");
-      }, () => Click("btnSaveTemplate"));
+      SaveAsNewTemplate("Legacy");
       Assert.Contains("Old letter", File.ReadAllText(Path.Combine(Store, "Templates", "001", "Legacy.let")));
     }
 
